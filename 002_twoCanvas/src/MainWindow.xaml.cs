@@ -1,0 +1,145 @@
+using System;
+using System.Drawing;
+using System.Security.Cryptography;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.ServiceModel.PeerResolvers;
+using IWshRuntimeLibrary;
+using System.Net.Sockets;
+using System.Drawing.Drawing2D;
+using System.Windows.Interop;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+namespace twoCanvas
+{    
+    public partial class MainWindow : Window
+    {
+        public void CheckArea2(int x, int y)
+        {
+            System.Drawing.Point formPoint = new System.Drawing.Point();
+
+            formPoint.X = x;
+            formPoint.Y = y;
+            // Regions are tested in this fixed order and the first hit wins, so where paths
+            // overlap the earlier one takes the point. A point in no region does nothing.
+            if (path21.IsVisible(formPoint))
+            {
+                // The handlers get null sender and event args, so they must not read either.
+                ink2ColorRed_Click(null, null);
+                return;
+            }
+            else if (path22.IsVisible(formPoint))
+            {
+                ink2ColorBlue_Click(null, null);
+                return;
+            }
+            else if (path23.IsVisible(formPoint))
+            {
+                ink2ColorGreen_Click(null, null);
+                return;
+            }
+            else if (path24.IsVisible(formPoint))
+            {
+                ink2Erase_Click(null, null);
+                return;
+            }
+            else if (path25.IsVisible(formPoint))
+            {
+                ink2EraseAll_Click(null, null);
+                return;
+            }
+            else if (path28.IsVisible(formPoint))
+            {
+                ink2ColorWhite_Click(null, null);
+                return;
+            }
+            else if (path29.IsVisible(formPoint))
+            {
+                ink2ThinPen_Click(null, null);
+                return;
+            }
+            else if (path30.IsVisible(formPoint))
+            {
+                ink2WidePen_Click(null, null);
+                return;
+            }
+            else if (path31.IsVisible(formPoint))
+            {
+                ink2Wide2Pen_Click(null, null);
+                return;
+            }
+            else if (path6.IsVisible(formPoint))
+            {
+                ink1Exit_Click(null, null);
+                return;
+            }
+            else if (path12.IsVisible(formPoint))
+            {
+                // The window is found by title alone. If none is open, the message is skipped but
+                // the polling timer still starts.
+                IntPtr WindowToFind = FindWindow(null, spName);
+                if (WindowToFind != IntPtr.Zero)
+                {
+                    SendMessage(WindowToFind, 0x8011, 0, 0);
+                }
+
+                // A Windows Forms timer ticks on the UI thread, here every 500 ms, so the tick
+                // handler can touch controls.
+                poolingTimer3 = new System.Windows.Forms.Timer();
+                poolingTimer3.Tick += new EventHandler(poolingTimer3_Tick);
+                poolingTimer3.Interval = 500;
+                poolingTimer3.Enabled = true;
+                poolingTimer3.Start();
+                return;
+            }
+            else if (path7.IsVisible(formPoint))
+            {
+                IntPtr WindowToFind = FindWindow(null, spName);
+                if (WindowToFind != IntPtr.Zero)
+                {
+                    SendMessage(WindowToFind, 0x8011, 0, 0);
+                }
+
+                btn_ImgBackgroung.PreviewMouseDown += new MouseButtonEventHandler(btn_ImgBackgroung_PreviewMouseDown);
+
+                poolingTimer = new System.Windows.Forms.Timer();
+                poolingTimer.Tick += new EventHandler(poolingTimer_Tick);
+                poolingTimer.Interval = 500;
+                poolingTimer.Enabled = true;
+                poolingTimer.Start();
+                return;
+            }
+            else if (path32.IsVisible(formPoint))// pdf
+            {
+                btn_allInkSave_PreviewMouseDown(null, null);
+
+                IntPtr WindowToFind = FindWindow(null, spName);
+                if (WindowToFind != IntPtr.Zero)
+                {
+                    SendMessage(WindowToFind, 0x8011, 0, 0);
+                }
+
+                poolingTimer2 = new System.Windows.Forms.Timer();
+                poolingTimer2.Tick += new EventHandler(poolingTimer2_Tick);
+                poolingTimer2.Interval = 500;
+                poolingTimer2.Enabled = true;
+                poolingTimer2.Start();
+            }
+        }
+        /// <summary>
+        /// The stroke is drawn into a throwaway visual and the same instance is returned.
+        /// </summary>
+        private System.Windows.Ink.Stroke setStroke(System.Windows.Ink.Stroke s)
+        {
+            DrawingVisual dv = new DrawingVisual();
+            DrawingContext dc = dv.RenderOpen();
+            s.Draw(dc);
+            dc.Close();
+            return s;
+        }
+    }
+}
