@@ -7,7 +7,6 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.ServiceModel.PeerResolvers;
-using IWshRuntimeLibrary;
 using System.Net.Sockets;
 using System.Drawing.Drawing2D;
 using System.Windows.Interop;
