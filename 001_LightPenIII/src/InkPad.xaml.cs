@@ -6,11 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using LightPenIII.LightPenUtil;
-using LightPenIII.LightPenUtil.UI.BaseCanvasPanel;
-using LightPenIII.AttributeSystem;
 using LightPenIII.LightPenUtil.UI.Controller.CommandPattern;
-using LightPenIII.MessageCenter;
-using LightPenIII.NetworkSystem;
 using Point = System.Windows.Point;
 using MessageBox = System.Windows.MessageBox;
 

@@ -1,6 +1,5 @@
 namespace LightPenIII
 {
-    using LightPenIII.Properties;
     using Microsoft.Win32;
     using System;
     using System.Collections.Generic;
@@ -498,7 +497,7 @@ namespace LightPenIII
                 btn_Send_Erase.IsEnabled = false;
                 btn_Send_EraseHor.IsEnabled = false;
                 btn_Send_DisWB.IsEnabled = false;
-                btn_Send_DisWB.IsEnabled = false;
+                btn_Send_DisWBHor.IsEnabled = false;
                 // A short delay is added before starting the curtain, except on XP.
                 if (getosinfo.getOSLegacy() != "XP")
                     Thread.Sleep(200);

@@ -1,4 +1,3 @@
-using DPack;
 
 using System;
 using System.IO;
@@ -458,7 +457,7 @@ namespace LightPenIII
             }
 
             // Setting CurrentMode to None stops ink input while the media bar is in use.
-            this.CurrentMode = InkCanvasEditingMode.None;
+            this.CurrentMode = (int)InkCanvasEditingMode.None;
             NameScope.SetNameScope(this, new NameScope());
             this.RegisterName(this.MediaEditorbarFakeBorder.Name,
                 this.MediaEditorbarFakeBorder);
@@ -498,6 +497,7 @@ namespace LightPenIII
                 this.myStoryboard01.Children.Add(myDoubleAnimation1);
                 this.myStoryboard01.Children.Add(myDoubleAnimation0);
                 this.myStoryboard01.Begin(this);
+                this.popMediaEditorBar.Visibility = this.MediaEditorbarRealBorder.Visibility = this.MediaEditorbarFakeBorder.Visibility = Visibility.Visible;
                 this.IsMediaEditorBarOpen = true;
             }
             else
@@ -643,7 +643,7 @@ namespace LightPenIII
                 popWidthHor.IsOpen = false;
             }
 
-            this.CurrentMode = InkCanvasEditingMode.None;
+            this.CurrentMode = (int)InkCanvasEditingMode.None;
             NameScope.SetNameScope(this, new NameScope());
             this.RegisterName(this.MediaEditorbarFakeBorderHor.Name,
                 this.MediaEditorbarFakeBorderHor);
@@ -682,6 +682,7 @@ namespace LightPenIII
                 this.myStoryboard01.Children.Add(myDoubleAnimation1);
                 this.myStoryboard01.Children.Add(myDoubleAnimation0);
                 this.myStoryboard01.Begin(this);
+                this.popMediaEditorBarHor.Visibility = this.MediaEditorbarRealBorderHor.Visibility = this.MediaEditorbarFakeBorderHor.Visibility = Visibility.Visible;
                 this.IsMediaEditorBarOpen = true;
             }
             else

@@ -35,6 +35,8 @@ namespace LightPenIII
         public static readonly uint SWP_ASYNCWINDOWPOS = 0x4000;
         public static readonly uint SWP_NOZORDER = 0x0004;
         public static readonly uint SWP_FRAMECHANGED = 0x0020;
+        public static readonly uint SWP_SHOWWINDOW = 0x0040;
+        public static readonly uint SWP_HIDEWINDOW = 0x0080;
         /// <summary>
         /// SetWindowPos reads -1 as "place above all non-topmost windows".
         /// </summary>

@@ -130,7 +130,7 @@ namespace LightPenIII
                 btn_Send_Erase.IsEnabled = false;
                 btn_Send_EraseHor.IsEnabled = false;
                 btn_Send_DisWB.IsEnabled = false;
-                btn_Send_DisWB.IsEnabled = false;
+                btn_Send_DisWBHor.IsEnabled = false;
 
                 // On any system other than XP the UI thread pauses 200 ms before launching. The
                 // window does not respond during that time.

@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using System.Diagnostics;
 using System.Windows.Ink;
 using Microsoft.Win32;
-using TalletorLib;
 using System.Runtime.InteropServices;
 using System.Windows.Interop;
 using System.Windows.Threading;
@@ -28,8 +27,6 @@ using System.Windows.Automation;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Speech.Synthesis;
-using Microsoft.Office.Core;
-using System.Windows.Interactivity;
 
 namespace LightPenIII
 {
@@ -563,7 +560,7 @@ namespace LightPenIII
                         btn_Send_Erase.IsEnabled = true;
                         btn_Send_EraseHor.IsEnabled = true;
                         btn_Send_DisWB.IsEnabled = true;
-                        btn_Send_DisWB.IsEnabled = true;
+                        btn_Send_DisWBHor.IsEnabled = true;
 
                         this.Visibility = Visibility.Visible;
                         Showflag = true;
