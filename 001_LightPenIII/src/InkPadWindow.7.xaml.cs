@@ -215,6 +215,8 @@ namespace LightPenIII
             inkCanv_draw.SelectionMoving += InkCanvas_SelectionMovingOrResizing;
             inkCanv_draw.SelectionResizing += InkCanvas_SelectionMovingOrResizing;
             // handledEventsToo: the InkCanvas marks the stylus events it inks as handled.
+            AddHandler(StylusDownEvent, new StylusDownEventHandler(Window1_StylusDown), true);
+            AddHandler(StylusMoveEvent, new StylusEventHandler(Window1_StylusMove), true);
             AddHandler(StylusUpEvent, new StylusEventHandler(Window1_StylusUp), true);
             SourceInitialized += (s, args) =>
             {

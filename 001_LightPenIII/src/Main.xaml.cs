@@ -77,8 +77,8 @@ namespace LightPenIII
                     // this is where the undo entry for slot 2 is recorded.
                     inkCanv_draw.Strokes.Remove(srcBuffer2);
                     // The final stroke is built from the points gathered in ePBuffer2 for this
-                    // finger. The StylusPointCollection constructor expects points, so an empty
-                    // buffer can make this throw.
+                    // finger. Window1_StylusDown put the down point there first, so the buffer
+                    // is never empty here.
                     StylusPointCollection strokeStylusPoints = new StylusPointCollection(ePBuffer2);
                     Stroke stroke = new Stroke(strokeStylusPoints);
                    
