@@ -103,6 +103,7 @@ namespace twoCanvas
                     SendMessage(WindowToFind, 0x8011, 0, 0);
                 }
 
+                btn_ImgBackgroung.PreviewMouseDown -= new MouseButtonEventHandler(btn_ImgBackgroung_PreviewMouseDown);
                 btn_ImgBackgroung.PreviewMouseDown += new MouseButtonEventHandler(btn_ImgBackgroung_PreviewMouseDown);
 
                 poolingTimer = new System.Windows.Forms.Timer();
