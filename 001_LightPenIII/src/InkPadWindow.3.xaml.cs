@@ -36,7 +36,7 @@ namespace LightPenIII
             {
                 popMediaEditorBarHor.Visibility = Visibility.Hidden;
                 popEditorBarHor.Visibility = Visibility.Hidden;
-                MediaEditorbarRealBorder.Visibility = Visibility.Hidden;
+                MediaEditorbarRealBorderHor.Visibility = Visibility.Hidden;
                 EditorbarRealBorderHor.Visibility = Visibility.Hidden;
                 MediaEditorbarFakeBorderHor.Visibility = Visibility.Hidden;
                 EditorbarFakeBorderHor.Visibility = Visibility.Hidden;

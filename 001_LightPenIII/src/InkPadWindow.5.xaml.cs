@@ -198,7 +198,7 @@ namespace LightPenIII
             preMouseUpCount++;
             if (preMouseUpCount == preMouseDownCount) 
             {
-                btn_PenWidthHor.IsEnabled = false;
+                btn_DrawingToolHor.IsEnabled = false;
                 StartStop();
                 btn_UPAndDownClock.IsEnabled = true;
                 btn_UPAndDownClock.Start();
@@ -271,7 +271,7 @@ namespace LightPenIII
             }
             // The media editor bar is hidden and its flag cleared unconditionally, unlike the
             // editor bars above.
-            popMediaEditorBar.Visibility = MediaEditorbarRealBorder.Visibility = MediaEditorbarFakeBorder.Visibility = Visibility.Hidden;
+            popMediaEditorBar.Visibility = MediaEditorbarRealBorder.Visibility = MediaEditorbarFakeBorder.Visibility = popMediaEditorBarHor.Visibility = MediaEditorbarRealBorderHor.Visibility = MediaEditorbarFakeBorderHor.Visibility = Visibility.Hidden;
             this.IsMediaEditorBarOpen = false;
         }
     }

@@ -9,14 +9,12 @@ namespace LightPenIII
     /// </summary>
     public class StrokesAddedOrRemovedCI : CommandItem
     {
-        private readonly InkCanvasEditingMode _editingMode;
         private readonly StrokeCollection _added;
         private readonly StrokeCollection _removed;
 
         public StrokesAddedOrRemovedCI(CommandStack commandStack, InkCanvasEditingMode editingMode, StrokeCollection added, StrokeCollection removed, int editingOperationCount)
             : base(commandStack, editingOperationCount)
         {
-            _editingMode = editingMode;
             _added = added;
             _removed = removed;
         }
@@ -32,13 +30,14 @@ namespace LightPenIII
         }
 
         /// <summary>
-        /// Same operation and same editing mode: the later changes are folded in. A stroke this
-        /// item added and the later one removed drops out of both lists.
+        /// Same editing operation: the later changes are folded in, whatever the editing mode (a
+        /// pen switch clears and re-adds the strokes in another mode within one operation). A
+        /// stroke this item added and the later one removed drops out of both lists.
         /// </summary>
         public override bool MergeWith(CommandItem newItem)
         {
             StrokesAddedOrRemovedCI other = newItem as StrokesAddedOrRemovedCI;
-            if (other == null || other.EditingOperationCount != EditingOperationCount || other._editingMode != _editingMode)
+            if (other == null || other.EditingOperationCount != EditingOperationCount)
             {
                 return false;
             }
