@@ -64,6 +64,15 @@ namespace LightPenIII
 
         [DllImport("user32.dll")]
         public static extern bool SetCursorPos(int X, int Y);
+
+        private const int GWL_EXSTYLE = -20;
+        private const int WS_EX_NOACTIVATE = 0x08000000;
+
+        [DllImport("user32.dll")]
+        private static extern int GetWindowLong(IntPtr hWnd, int nIndex);
+
+        [DllImport("user32.dll")]
+        private static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
         #endregion
 
         #region Texts
@@ -218,9 +227,16 @@ namespace LightPenIII
             AddHandler(StylusDownEvent, new StylusDownEventHandler(Window1_StylusDown), true);
             AddHandler(StylusMoveEvent, new StylusEventHandler(Window1_StylusMove), true);
             AddHandler(StylusUpEvent, new StylusEventHandler(Window1_StylusUp), true);
+            // Each mouse press in the window, toolbars and popups included, starts an editing
+            // operation too, so an action after a stroke is an undo step of its own.
+            AddHandler(PreviewMouseDownEvent, new MouseButtonEventHandler((s, args) => _editingOperationCount++), true);
             SourceInitialized += (s, args) =>
             {
-                HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(HwndSourceHook);
+                IntPtr handle = new WindowInteropHelper(this).Handle;
+                HwndSource.FromHwnd(handle).AddHook(HwndSourceHook);
+                // A click does not activate the overlay, so Page Up / Page Down and the on-screen
+                // keyboard still type into the program underneath.
+                SetWindowLong(handle, GWL_EXSTYLE, GetWindowLong(handle, GWL_EXSTYLE) | WS_EX_NOACTIVATE);
             };
 
             btn_Mouse_Click(null, null);
@@ -249,7 +265,7 @@ namespace LightPenIII
         }
 
         /// <summary>
-        /// Copies the primary screen, layered windows (the ink) included.
+        /// Copies the primary screen.
         /// </summary>
         private static Bitmap CapturePrimaryScreen()
         {
@@ -257,7 +273,7 @@ namespace LightPenIII
             Bitmap map = new Bitmap(rect.Width, rect.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             using (Graphics grap = Graphics.FromImage(map))
             {
-                grap.CopyFromScreen(rect.X, rect.Y, 0, 0, rect.Size, CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt);
+                grap.CopyFromScreen(rect.X, rect.Y, 0, 0, rect.Size, CopyPixelOperation.SourceCopy);
             }
             return map;
         }

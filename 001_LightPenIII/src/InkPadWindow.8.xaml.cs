@@ -87,10 +87,7 @@ namespace LightPenIII
         /// <summary>
         /// eP gets the new points, joined to the last point before them, and ePBuffer gets them
         /// appended. The preview stroke of eP goes on the canvas and into srcBuffer, where
-        /// Window1_StylusUp swaps all of them for the final stroke. Strokes_StrokesChanged does
-        /// not record a preview while its touch is down, so it is recorded here: in the same
-        /// editing operation the preview and its later removal cancel out, and undo takes away
-        /// only the finger's final stroke.
+        /// Window1_StylusUp swaps all of them for the final stroke.
         /// </summary>
         private void AddPreviewStroke(StylusEventArgs e, StylusPointCollection eP, StylusPointCollection ePBuffer, StrokeCollection srcBuffer)
         {
@@ -102,7 +99,6 @@ namespace LightPenIII
             Stroke preview = new Stroke(eP.Clone(), inkCanv_draw.DefaultDrawingAttributes);
             srcBuffer.Add(preview);
             inkCanv_draw.Strokes.Add(preview);
-            _cmdStack.Enqueue(new StrokesAddedOrRemovedCI(_cmdStack, inkCanv_draw.EditingMode, new StrokeCollection { preview }, new StrokeCollection(), _editingOperationCount));
         }
     }
 }

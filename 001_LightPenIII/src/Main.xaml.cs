@@ -179,9 +179,9 @@ namespace LightPenIII
                 adornerLayer.Remove(adorner);
             }
 
-            // This matches only while StylusUp for slot 2 swaps the preview for the final stroke,
-            // because isT2Use is already false and srcBuffer2 is not yet cleared. Both the Remove
-            // and the Add in that sequence match, so each is queued as its own entry.
+            // This matches only while StylusUp for slot 2 adds the final stroke, because isT2Use
+            // is already false and srcBuffer2 is not yet cleared. The Remove of the previews comes
+            // before isT2Use is cleared, so it does not match and only the final stroke is queued.
             if ( !isT2Use  && srcBuffer2.Count>0)//Case: One Hand, T12
             {
                 StrokeCollection added = new StrokeCollection(e.Added);
