@@ -112,11 +112,11 @@ namespace LightPenIII
                                 points.Add(point);
                                 
                             }
-                            // Unlike the other shapes, the ellipse gets its own attributes at four
-                            // times the default pen height and width.
+                            // The ellipse gets its own attributes at the default pen height and
+                            // width, as the other shapes do.
                             DrawingAttributes attri = new DrawingAttributes();
-                            attri.Height = inkCanv_draw.DefaultDrawingAttributes.Height * 4;
-                            attri.Width = inkCanv_draw.DefaultDrawingAttributes.Width * 4;
+                            attri.Height = inkCanv_draw.DefaultDrawingAttributes.Height;
+                            attri.Width = inkCanv_draw.DefaultDrawingAttributes.Width;
                             attri.Color = inkCanv_draw.DefaultDrawingAttributes.Color;
                             attri.IsHighlighter = inkCanv_draw.DefaultDrawingAttributes.IsHighlighter;
                             Stroke circles = new Stroke(points, attri);

@@ -209,7 +209,7 @@ namespace LightPenIII
                     // The file is copied into memory and the file stream is closed right away.
                     // Together with CacheOption.OnLoad, this keeps the image file from staying
                     // locked while it is shown.
-                    FileStream fs = new FileStream(dlgOpen.FileName, FileMode.Open);
+                    FileStream fs = new FileStream(dlgOpen.FileName, FileMode.Open, FileAccess.Read);
                     BinaryReader br = new BinaryReader(fs);
                     byte[] imgByte = br.ReadBytes((int)fs.Length);
                     MemoryStream stream = new MemoryStream(imgByte);
@@ -316,6 +316,7 @@ namespace LightPenIII
                 inkCanvBg.Source = img;
             }
             
+                grap.Dispose();
                 map.Dispose();
             
             if (b_WhiteBoardFlag == false)
@@ -475,9 +476,8 @@ namespace LightPenIII
                 var rect = new Rect(newRect.Left < 0 ? 0 : newRect.Left, newRect.Top < 0 ? 0 : newRect.Top, newRect.Width, newRect.Height);
                 e.NewRectangle = rect;
             }
-            // The recorded undo entry uses the unclamped rectangle taken before the adjustment
-            // above.
-            CommandItem ci = new SelectionMovedOrResizedCI(_cmdStack, inkCanv_draw.GetSelectedStrokes(), newRect, oldRect, _editingOperationCount);
+            // The recorded undo entry uses the clamped rectangle, where the strokes actually go.
+            CommandItem ci = new SelectionMovedOrResizedCI(_cmdStack, inkCanv_draw.GetSelectedStrokes(), e.NewRectangle, oldRect, _editingOperationCount);
             _cmdStack.Enqueue(ci);
         }
         #endregion
@@ -695,8 +695,10 @@ namespace LightPenIII
                 adornerLayer.Remove((Adorner)(adorner));
             }
 
-            // The current pen width is saved before the highlighter overwrites it with 5 x 20.
-            InkCanvasStatus.CurrentPenWidth = inkCanv_draw.DefaultDrawingAttributes.Width;
+            // The current pen width is saved before the highlighter overwrites it with 5 x 20,
+            // unless the highlighter is already on.
+            if (!inkCanv_draw.DefaultDrawingAttributes.IsHighlighter)
+                InkCanvasStatus.CurrentPenWidth = inkCanv_draw.DefaultDrawingAttributes.Width;
             InkCanvasStatus.CurrentPenColor = EditingModeId.MarkerPen.ToString();
 
             inkCanv_draw.DefaultDrawingAttributes.IsHighlighter = true;

@@ -913,7 +913,7 @@ namespace LightPenIII
         /// <param name="i">開啟預設模式為1開啟2模式，關閉為2關閉2模式</param>
         public void ExecuteDualPen(int i)//開啟DualPen
         {
-            string filePath2 = System.Windows.Forms.Application.StartupPath + "\\twoCanvas.exe";
+            string filePath2 = System.Windows.Forms.Application.StartupPath + (i == 1 ? "\\twoCanvas.exe" : "\\twoCanvasHalf.exe");
 
             if (System.IO.File.Exists(filePath2))
             {

@@ -436,8 +436,10 @@ namespace LightPenIII
                     adornerLayer.Remove(this.adorner);
 
                 // The width is saved before it is overwritten below, so the last normal pen width
-                // is kept in InkCanvasStatus.
-                InkCanvasStatus.CurrentPenWidth = inkCanv_draw.DefaultDrawingAttributes.Width;
+                // is kept in InkCanvasStatus. A highlighter's width is not a pen width, so it is
+                // not saved.
+                if (!inkCanv_draw.DefaultDrawingAttributes.IsHighlighter)
+                    InkCanvasStatus.CurrentPenWidth = inkCanv_draw.DefaultDrawingAttributes.Width;
                 InkCanvasStatus.CurrentPenColor = EditingModeId.MarkerPen.ToString();
                 inkCanv_draw.DefaultDrawingAttributes.IsHighlighter = true;
                 InkCanvasStatus.EditingMode = InkCanvasEditingMode.Ink;

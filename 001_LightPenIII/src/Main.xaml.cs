@@ -274,10 +274,9 @@ namespace LightPenIII
                         // or horizontal) is currently in use.
                         if (mystr.cbData > 0)
                         {
-                            // The payload is read as an ANSI string up to its first NUL and then
-                            // cut to cbData characters. Substring throws if the payload ends in a
-                            // NUL or holds one before cbData characters.
-                            strCmdLine = Marshal.PtrToStringAnsi(mystr.lpData).Substring(0, mystr.cbData);
+                            // The payload is read as cbData bytes of ANSI text and cut at its
+                            // first NUL, so a terminating NUL counted in cbData is dropped.
+                            strCmdLine = Marshal.PtrToStringAnsi(mystr.lpData, mystr.cbData).Split('\0')[0];
 
                             b_WhiteBoardBackgroundFlag = true;
                             b_ScreenCaptureBackgroundFlag = true;

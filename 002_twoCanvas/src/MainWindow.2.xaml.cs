@@ -78,11 +78,10 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath10.IsVisible(point))
+                    else if (this.theNewPath10.IsVisible(point) && (this.btn_Color2_Function.Visibility == Visibility.Visible))
                     {
-                        // The colour areas 10 to 24 have no visibility check. They match whenever
-                        // modeNow is 1 and the point is inside them, even if the colour buttons
-                        // are hidden.
+                        // The colour areas 10 to 24 count only while their colour button is
+                        // visible, like the areas above.
                         this.ColorSet_Click(this.btn_Color2_Function, null);
                         this.VirtualDraw = false;
                         this.oldInkMode = this.ink1_Draw.EditingMode;
@@ -92,7 +91,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath11.IsVisible(point))
+                    else if (this.theNewPath11.IsVisible(point) && (this.btn_Color3_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color3_Function, null);
                         this.VirtualDraw = false;
@@ -103,7 +102,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath12.IsVisible(point))
+                    else if (this.theNewPath12.IsVisible(point) && (this.btn_Color4_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color4_Function, null);
                         this.VirtualDraw = false;
@@ -114,7 +113,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath13.IsVisible(point))
+                    else if (this.theNewPath13.IsVisible(point) && (this.btn_Color5_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color5_Function, null);
                         this.VirtualDraw = false;
@@ -125,7 +124,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath14.IsVisible(point))
+                    else if (this.theNewPath14.IsVisible(point) && (this.btn_Color6_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color6_Function, null);
                         this.VirtualDraw = false;
@@ -136,7 +135,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath15.IsVisible(point))
+                    else if (this.theNewPath15.IsVisible(point) && (this.btn_Color8_Function.Visibility == Visibility.Visible))
                     {
                         // The colour buttons are not numbered one-to-one with the areas. Area 15
                         // maps to btn_Color8 and area 20 to btn_Color14, so this table must stay
@@ -150,7 +149,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath16.IsVisible(point))
+                    else if (this.theNewPath16.IsVisible(point) && (this.btn_Color9_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color9_Function, null);
                         this.VirtualDraw = false;
@@ -161,7 +160,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath17.IsVisible(point))
+                    else if (this.theNewPath17.IsVisible(point) && (this.btn_Color10_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color10_Function, null);
                         this.VirtualDraw = false;
@@ -172,7 +171,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath18.IsVisible(point))
+                    else if (this.theNewPath18.IsVisible(point) && (this.btn_Color11_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color11_Function, null);
                         this.VirtualDraw = false;
@@ -183,7 +182,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath19.IsVisible(point))
+                    else if (this.theNewPath19.IsVisible(point) && (this.btn_Color12_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color12_Function, null);
                         this.VirtualDraw = false;
@@ -194,7 +193,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath20.IsVisible(point))
+                    else if (this.theNewPath20.IsVisible(point) && (this.btn_Color14_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color14_Function, null);
                         this.VirtualDraw = false;
@@ -205,7 +204,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath21.IsVisible(point))
+                    else if (this.theNewPath21.IsVisible(point) && (this.btn_Color15_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color15_Function, null);
                         this.VirtualDraw = false;
@@ -216,7 +215,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath22.IsVisible(point))
+                    else if (this.theNewPath22.IsVisible(point) && (this.btn_Color16_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color16_Function, null);
                         this.VirtualDraw = false;
@@ -227,7 +226,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath23.IsVisible(point))
+                    else if (this.theNewPath23.IsVisible(point) && (this.btn_Color17_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color17_Function, null);
                         this.VirtualDraw = false;
@@ -238,7 +237,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath24.IsVisible(point))
+                    else if (this.theNewPath24.IsVisible(point) && (this.btn_Color18_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color18_Function, null);
                         this.VirtualDraw = false;
@@ -529,6 +528,7 @@ namespace twoCanvas
                 System.Windows.Controls.Image image2 = new System.Windows.Controls.Image();
                 image.Source = source;
                 image2.Source = image.Source;
+                search.Dispose();
                 search = GetBitmap(image2);
                 bitmapImageSource = GetBitmapSource(search);
             }
@@ -555,6 +555,7 @@ namespace twoCanvas
             {
                 info.Delete();
             }
+            search.Dispose();
         }
 
         /// <summary>
@@ -591,6 +592,7 @@ namespace twoCanvas
                 System.Windows.Controls.Image image2 = new System.Windows.Controls.Image();
                 image.Source = source;
                 image2.Source = image.Source;
+                search.Dispose();
                 search = GetBitmap(image2);
                 bitmapImageSource = GetBitmapSource(search);
             }
@@ -600,6 +602,7 @@ namespace twoCanvas
                 // with those bounds. ini_bms must therefore be at least as large as the primary
                 // screen, or CroppedBitmap rejects the rectangle.
                 System.Drawing.Rectangle bounds = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+                search.Dispose();
                 search = new Bitmap(bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
                 bitmapImageSource = this.ini_bms;
             }
@@ -673,6 +676,7 @@ namespace twoCanvas
             {
                 info2.Delete();
             }
+            search.Dispose();
         }
 
         /// <summary>
