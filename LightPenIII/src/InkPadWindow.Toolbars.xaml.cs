@@ -190,7 +190,7 @@ namespace LightPenIII
             ToolbarFakeBorder.Opacity = 0.5;
             EditorbarFakeBorder.Opacity = 0.5;
             MediaEditorbarFakeBorder.Opacity = 0.5;
-            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == SWP_SHOWWINDOW)
+            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
             {
                 // Docked right, the popups open to the left of the bar, so each offset is minus
                 // its width. For example, with btnWidth 40 the drawing-tool popup is 240 wide at
@@ -288,7 +288,7 @@ namespace LightPenIII
             ToolbarFakeBorder.Opacity = 0.5;
             EditorbarFakeBorder.Opacity = 0.5;
             MediaEditorbarFakeBorder.Opacity = 0.5;
-            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == SWP_SHOWWINDOW)
+            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
             {
                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                 popWidth.Width = InkCanvasStatus.btnWidth * 5;

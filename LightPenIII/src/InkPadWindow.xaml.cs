@@ -404,9 +404,8 @@ namespace LightPenIII
                 Secondpt = e.GetPosition(inkCanv_shape);
             }
 
-            // The shape uses the pen's RGB with the alpha byte from SWP_HIDEWINDOW. Convert.ToByte
-            // throws OverflowException if that value is above 255.
-            Color color = Color.FromArgb(Convert.ToByte(SWP_HIDEWINDOW), (byte)inkCanv_draw.DefaultDrawingAttributes.Color.R, (byte)inkCanv_draw.DefaultDrawingAttributes.Color.G, (byte)inkCanv_draw.DefaultDrawingAttributes.Color.B);
+            // The shape uses the pen's RGB at half opacity (alpha 128).
+            Color color = Color.FromArgb(128, inkCanv_draw.DefaultDrawingAttributes.Color.R, inkCanv_draw.DefaultDrawingAttributes.Color.G, inkCanv_draw.DefaultDrawingAttributes.Color.B);
         
             switch (ShapeStyle.ToString())
             {

@@ -305,7 +305,7 @@ namespace LightPenIII
                     }
                     break;
 
-                case 1111:  //vertical V
+                case (int)SideMessages.WM_RIGHTSIDE:  //vertical V
                     {
                         // The toolbar is not moved while a window titled "MultiPage" exists.
                         IntPtr pptWindow = NaWin32.FindWindow(null, "MultiPage");
@@ -332,7 +332,7 @@ namespace LightPenIII
                             }
                             ToolbarFakeBorder.Opacity = EditorbarFakeBorder.Opacity = 0.5;
 
-                            if (OSInfo.getOSLegacy().ToString() == "XP" || OSInfo.getOSArchitectureLegacy() == SWP_SHOWWINDOW)
+                            if (OSInfo.getOSLegacy().ToString() == "XP" || OSInfo.getOSArchitectureLegacy() == 64)
                             {
                                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                                 popDrawingTool.HorizontalOffset = -popDrawingTool.Width;
@@ -403,7 +403,7 @@ namespace LightPenIII
                     }
                     break;
 
-                case 1112:  //horizontal F
+                case (int)SideMessages.WM_LEFTSIDE:  //horizontal F
                     {
                         IntPtr pptWindow = NaWin32.FindWindow(null, "MultiPage");
                         if (Showflag && pptWindow == IntPtr.Zero)
@@ -425,7 +425,7 @@ namespace LightPenIII
                                 popEditorBar.IsHitTestVisible = true;
                             }
                             ToolbarFakeBorder.Opacity = EditorbarFakeBorder.Opacity = 0.5;
-                            if (OSInfo.getOSLegacy().ToString() == "XP" || OSInfo.getOSArchitectureLegacy() == SWP_SHOWWINDOW)
+                            if (OSInfo.getOSLegacy().ToString() == "XP" || OSInfo.getOSArchitectureLegacy() == 64)
                             {
                                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                                 popWidth.Width = InkCanvasStatus.btnWidth * 5;
@@ -495,7 +495,7 @@ namespace LightPenIII
 
                     break;
 
-                case 1113:  //top-outside
+                case (int)SideMessages.WM_TOPSIDE:  //top-outside
                     {
                         if (Showflag == true)
                         TopBottomOutSideFunction();
@@ -503,7 +503,7 @@ namespace LightPenIII
                     }
                     break;
 
-                case 1114:  //bottom-outside
+                case (int)SideMessages.WM_BOTTOMSIDE:  //bottom-outside
                     {
                         if (Showflag == true)
                         TopBottomOutSideFunction();
@@ -514,7 +514,7 @@ namespace LightPenIII
                 // The whiteboard shutdown message. The mouse hook is removed and the tray icon
                 // disposed before exit. Environment.Exit ends the process even if Shutdown has not
                 // finished.
-                case 32770: //TalletorBoard結束時的動作
+                case (int)SideMessages.WM_LP3CLOSE: //TalletorBoard結束時的動作
                     // The GetOsInfo created here is discarded.
                     new GetOsInfo();
                     {
@@ -541,7 +541,7 @@ namespace LightPenIII
                     break;
 
                 // Toggles between visible and hidden. The background is saved before hiding.
-                case 32771:   //Application_CMD 收到的訊息，切換在前景前景與背景
+                case (int)SideMessages.WM_SPOTLIGHT:   //Application_CMD 收到的訊息，切換在前景前景與背景
 
                     if (Showflag == true)
                     {
@@ -567,7 +567,7 @@ namespace LightPenIII
                     break;
 
  
-                case 32772: //ScreenShot 截取局部螢幕的訊息
+                case (int)SideMessages.WM_TRANSFER: //ScreenShot 截取局部螢幕的訊息
                     {
                         // Open fails with an exception if inkbufferEXT.isf is missing. The file is
                         // deleted after its strokes are merged, so each message loads it only
@@ -586,15 +586,15 @@ namespace LightPenIII
                     }
                     break;
 
-                case 32773:
+                case (int)SideMessages.WM_CLEAR:
                     inkCanv_draw.Strokes.Clear();
                     break;
 
               
-                case 32774://放映簡報時切換螢幕比例
+                case (int)SideMessages.WM_Capture://放映簡報時切換螢幕比例
                     break;
 
-                case 32775://關閉放映簡報的視窗
+                case (int)SideMessages.WM_ReDraw://關閉放映簡報的視窗
                     if (b_WhiteBoardFlag == true)
                     {
                         btn_WhiteBoard_Click(null, null);
@@ -603,7 +603,7 @@ namespace LightPenIII
                     }                     
                     break;
 
-                case 32789: //Windows Desktop ,關掉PPT，打開Dual pen時
+                case (int)SideMessages.WM_ShowToolBar: //Windows Desktop ,關掉PPT，打開Dual pen時
                     Showflag = true;
                     TimerClock.Start();
                     ReflashDualPen();
@@ -615,7 +615,7 @@ namespace LightPenIII
 
                     break;
 
-                case 32790:
+                case (int)SideMessages.WM_HideToolBar:
                     this.Visibility = Visibility.Hidden;
                     Showflag = false;
                     break;
@@ -623,7 +623,7 @@ namespace LightPenIII
                 // Saves the ink to inkbuffer.isf and restarts. Message 32770 is first posted to
                 // the whiteboard and screenshot windows, which are found by class name and by
                 // title, so they shut down too.
-                case 32791: //儲存檔案並關閉程式，StartWindow 呼叫 DualPen_Down時，abnormal shutdown
+                case (int)SideMessages.WM_ReStart: //儲存檔案並關閉程式，StartWindow 呼叫 DualPen_Down時，abnormal shutdown
                     //存檔
                     {
                       
@@ -632,18 +632,18 @@ namespace LightPenIII
                                 IntPtr tt = FindWindow("Dual Pen White Board",null);
                                 if (tt != IntPtr.Zero)
                                 {
-                                    PostMessage(tt, 32770, IntPtr.Zero, IntPtr.Zero);
+                                    PostMessage(tt, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
                                 }
                                 tt = FindWindow("WinScreenShotClass", null);
 
                                 if (tt != IntPtr.Zero)
                                 {
-                                    PostMessage(tt, 32770, IntPtr.Zero, IntPtr.Zero);
+                                    PostMessage(tt, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
                                 }
                                 tt = FindWindow(null, "Dual Pen White Board");
                                 if (tt != IntPtr.Zero)
                                 {
-                                    PostMessage(tt, 32770, IntPtr.Zero, IntPtr.Zero);
+                                    PostMessage(tt, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
                                 }
                                 // FileMode.Create overwrites any earlier buffer. Only the current
                                 // strokes survive the restart.
@@ -671,7 +671,7 @@ namespace LightPenIII
                 // If no slideshow window of class "screenClass" exists, this window is maximised
                 // and every POWERPNT process is killed. Otherwise the check timer is started. In
                 // both cases the copied strokes are restored and shape drawing is reset.
-                case 32800://DualPen 的 Monitor Thread 收到訊息（PPT開新的視窗單一視窗，看不到在那一台電腦開PPT,用在LB1的dual pen開新一樣的PPT檔，USB變回正常狀態）       
+                case (int)SideMessages.WM_Show://DualPen 的 Monitor Thread 收到訊息（PPT開新的視窗單一視窗，看不到在那一台電腦開PPT,用在LB1的dual pen開新一樣的PPT檔，USB變回正常狀態）       
                     IntPtr ppt = NaWin32.FindWindow("screenClass", null);
                     if (ppt == IntPtr.Zero)
                     {
@@ -715,7 +715,7 @@ namespace LightPenIII
                     btn_WhiteBoard.IsEnabled = btn_WhiteBoardHor.IsEnabled = false;
                     break;
 
-                case 32801:
+                case (int)SideMessages.WM_Hide:
                     this.Visibility = Visibility.Hidden;
                     break;
             }
