@@ -547,9 +547,9 @@ namespace LightPenIII
             inkCanv_draw.DefaultDrawingAttributes.Color = currColor = System.Windows.Media.Color.FromRgb(255, 0, 0);
             // Leaving shape mode resets all the shape-drawing state, so a half-finished shape is
             // not completed with the pen.
-            if (ShapeFlag != 0)
+            if (ShapeFlag != ShapeType.None)
             {
-                ShapeFlag = 0;
+                ShapeFlag = ShapeType.None;
                 ShapeStyle = null;
                 isDrawing = false;
                 ClickCount = 0;
@@ -601,9 +601,9 @@ namespace LightPenIII
             inkCanv_draw.DefaultDrawingAttributes.Width = inkCanv_draw.DefaultDrawingAttributes.Height = InkCanvasStatus.CurrentPenWidth;
             inkCanv_draw.DefaultDrawingAttributes.StylusTip = StylusTip.Ellipse;
             inkCanv_draw.DefaultDrawingAttributes.Color = currColor = System.Windows.Media.Color.FromRgb(0, 255, 0);
-            if (ShapeFlag != 0)
+            if (ShapeFlag != ShapeType.None)
             {
-                ShapeFlag = 0;
+                ShapeFlag = ShapeType.None;
                 ShapeStyle = null;
                 isDrawing = false;
                 ClickCount = 0;
@@ -651,9 +651,9 @@ namespace LightPenIII
             inkCanv_draw.DefaultDrawingAttributes.Width = inkCanv_draw.DefaultDrawingAttributes.Height = InkCanvasStatus.CurrentPenWidth;
             inkCanv_draw.DefaultDrawingAttributes.StylusTip = StylusTip.Ellipse;
             inkCanv_draw.DefaultDrawingAttributes.Color = currColor = System.Windows.Media.Color.FromRgb(0, 0, 255);
-            if (ShapeFlag != 0)
+            if (ShapeFlag != ShapeType.None)
             {
-                ShapeFlag = 0;
+                ShapeFlag = ShapeType.None;
                 ShapeStyle = null;
                 isDrawing = false;
                 ClickCount = 0;
@@ -709,9 +709,9 @@ namespace LightPenIII
             inkCanv_draw.DefaultDrawingAttributes.Height = 20;
             // The eraser becomes an 80 x 80 rectangle while the highlighter is active.
             inkCanv_draw.EraserShape = new RectangleStylusShape(80, 80);
-            if (ShapeFlag != 0)
+            if (ShapeFlag != ShapeType.None)
             {
-                ShapeFlag = 0;
+                ShapeFlag = ShapeType.None;
                 ShapeStyle = null;
                 isDrawing = false;
                 ClickCount = 0;

@@ -456,8 +456,8 @@ namespace LightPenIII
                 popWidthHor.IsOpen = false;
             }
 
-            // Setting CurrentMode to None stops ink input while the media bar is in use.
-            this.CurrentMode = (int)InkCanvasEditingMode.None;
+            // The tray icon shows the cursor while the media bar is in use.
+            this.CurrentMode = (int)EditingMode.Cursor;
             NameScope.SetNameScope(this, new NameScope());
             this.RegisterName(this.MediaEditorbarFakeBorder.Name,
                 this.MediaEditorbarFakeBorder);
@@ -643,7 +643,7 @@ namespace LightPenIII
                 popWidthHor.IsOpen = false;
             }
 
-            this.CurrentMode = (int)InkCanvasEditingMode.None;
+            this.CurrentMode = (int)EditingMode.Cursor;
             NameScope.SetNameScope(this, new NameScope());
             this.RegisterName(this.MediaEditorbarFakeBorderHor.Name,
                 this.MediaEditorbarFakeBorderHor);

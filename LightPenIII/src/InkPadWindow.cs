@@ -59,7 +59,7 @@ namespace LightPenIII
             {
                 // 10 is the eraser mode number. It matches the eraser case in ChangeTrayIcon and
                 // in the restore switch below.
-                TempMode = 10;
+                TempMode = (int)EditingModeId.EraseByPoint;
                 btn_Mouse_Click(null, null);
             }
             else if (InkCanvasStatus.EditingMode == InkCanvasEditingMode.None && !isDrawing)
@@ -76,23 +76,23 @@ namespace LightPenIII
                 // values 2–5 and 10 are the same mode numbers that ChangeTrayIcon uses.
                 switch (TempMode)
                 {
-                    case 2:
+                    case (int)EditingModeId.RedPen:
                         btn_PenRed_Click(null, null);
                         TempMode = 0;
                         break;
-                    case 3:
+                    case (int)EditingModeId.GreenPen:
                         btn_PenGreen_Click(null, null);
                         TempMode = 0;
                         break;
-                    case 4:
+                    case (int)EditingModeId.BluePen:
                         btn_PenBlue_Click(null, null);
                         TempMode = 0;
                         break;
-                    case 5:
+                    case (int)EditingModeId.MarkerPen:
                         btn_MarkerPen_Click(null, null);
                         TempMode = 0;
                         break;
-                    case 10:
+                    case (int)EditingModeId.EraseByPoint:
                         btn_Eraser_Click(null, null);
                         TempMode = 0;
                         break;
@@ -146,37 +146,37 @@ namespace LightPenIII
         /// </summary>
         private void ChangeTrayIcon()
         {
-            switch ((int)CurrentMode)
+            switch (CurrentMode)
             {
-                case 0:
+                case (int)EditingMode.Cursor:
                     // Each call builds a new System.Drawing.Icon from the embedded resource. A
                     // wrong path makes GetResourceStream fail.
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_Mouse.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
-                case 2:
+                case (int)EditingMode.RedPen:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_R_Pen.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
-                case 3:
+                case (int)EditingMode.GreenPen:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_G_Pen.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
-                case 4:
+                case (int)EditingMode.BluePen:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_B_Pen.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
-                case 5:
+                case (int)EditingMode.MarkerPen:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_Y_Pen.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
-                case 6:
+                case (int)EditingMode.JellyPen:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_C_Pen.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
                 case 9:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_Shape.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
-                case 10:
+                case (int)ModeList.RemoveObject:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_Eraser.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
 
-                case 13:
-                case 14:
+                case (int)ModeList.SelectObject:
+                case (int)ModeList.RotateObject:
                     ni.Icon = new System.Drawing.Icon(Application.GetResourceStream(new Uri("/resources/Icon/NI_Select.ico", UriKind.RelativeOrAbsolute)).Stream);
                     break;
                 default: break;

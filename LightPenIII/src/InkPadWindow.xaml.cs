@@ -52,14 +52,14 @@ namespace LightPenIII
 
             // With a shape tool active, the editing mode is left alone and the shape is redrawn in
             // the new colour instead of switching to ink.
-            if (ShapeFlag == 0)
+            if (ShapeFlag == ShapeType.None)
             {
                 InkCanvasStatus.EditingMode = InkCanvasEditingMode.Ink;
             }
             inkCanv_draw.IsEnabled = true;
             // The image border is kept just above zero opacity rather than hidden.
             borderImage.Opacity = 0.01;
-            if (ShapeFlag != 0)
+            if (ShapeFlag != ShapeType.None)
             {
                 DrawShape(ShapeFlag);
             }
@@ -90,9 +90,9 @@ namespace LightPenIII
             InkCanvasStatus.EditingMode = InkCanvasEditingMode.EraseByPoint;
             // Any shape tool in progress is reset: flag, style, drawing state, click count and
             // drop state. This stops the next canvas click from continuing a half-drawn shape.
-            if (ShapeFlag != 0)
+            if (ShapeFlag != ShapeType.None)
             {
-                ShapeFlag = 0;
+                ShapeFlag = ShapeType.None;
                 ShapeStyle = null;
                 isDrawing = false;
                 ClickCount = 0;

@@ -701,9 +701,9 @@ namespace LightPenIII
 
                     }
                     btn_Select.IsChecked= btn_SelectHor.IsChecked = false;
-                    if (ShapeFlag != 0)
+                    if (ShapeFlag != ShapeType.None)
                     {
-                        ShapeFlag= 0;
+                        ShapeFlag= ShapeType.None;
                         ShapeStyle = null;
                         isDrawing = false;
                         ClickCount = 0;
