@@ -28,8 +28,7 @@ namespace LightPenIII
         {
             CloseAllMenu();
             base.OnMouseUp(args);
-            Point pt = new Point();
-            pt = args.GetPosition(inkCanv_draw);
+            Point pt = args.GetPosition(inkCanv_draw);
           
             if (isDrawing)
             {
@@ -302,7 +301,7 @@ namespace LightPenIII
                         popDrawingTool.VerticalAlignment = VerticalAlignment.Top;
                         GetOsInfo osInfo = new GetOsInfo();
                         // The 192 offset is applied only when getOSLegacy does not return "XP".
-                        if (osInfo.getOSLegacy().ToString() != "XP")
+                        if (osInfo.getOSLegacy() != "XP")
                         {
                             popDrawingTool.HorizontalOffset = 192;
                         }

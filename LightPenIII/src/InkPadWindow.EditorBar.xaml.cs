@@ -179,7 +179,7 @@ namespace LightPenIII
         {
             HiddenPopTool();
             if (adornerLayer != null)
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
             // Outside whiteboard mode, Page Up is forwarded as a keystroke to whichever window has
             // focus, which turns the page underneath. In whiteboard mode the same button picks a
             // background image instead.
@@ -246,7 +246,7 @@ namespace LightPenIII
         {
             HiddenPopTool();
             if (adornerLayer != null)
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
             if (b_WhiteBoardFlag == false)
             {
                 System.Windows.Forms.SendKeys.SendWait("{PGDN}");
@@ -269,7 +269,7 @@ namespace LightPenIII
             TimerClock.Stop();
 
             if (adornerLayer != null)
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
             // On the desktop overlay, the window is minimised and the ink hidden so the capture
             // below grabs only what is underneath. On the whiteboard nothing is hidden, and the
             // captured image is not used.
@@ -361,7 +361,7 @@ namespace LightPenIII
             GetOsInfo getosinfo = new GetOsInfo();
             // When the OS check reports "8", the built-in keyboard is opened. Otherwise the system
             // osk.exe is shown and started.
-            if (getosinfo.getOSLegacy().ToString() == "8")
+            if (getosinfo.getOSLegacy() == "8")
             {
                 virKeyboard.Open_Click(null, null);
             }
@@ -399,7 +399,6 @@ namespace LightPenIII
             // The tray icon is disposed before shutdown so it does not linger in the notification
             // area.
             ni.Dispose();            
-            GetOsInfo getosinfo = new GetOsInfo();
 
 
 
@@ -413,7 +412,7 @@ namespace LightPenIII
             MouseHook.UnhookWindowsHookEx(MouseHook._hookID);
 
             if (adornerLayer != null)
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
 
             if (popEditorBar.IsVisible == true)
             {
@@ -464,7 +463,7 @@ namespace LightPenIII
         private void InkCanvas_SelectionMovingOrResizing(object sender, InkCanvasSelectionEditingEventArgs e)
         {
             if (adornerLayer != null)
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
 
             Rect newRect = e.NewRectangle;
             Rect oldRect = e.OldRectangle;
@@ -536,7 +535,7 @@ namespace LightPenIII
             CurrentMode = (int)EditingModeId.RedPen;
             if (adornerLayer != null)
             {
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
             }
 
             InkCanvasStatus.CurrentPenColor = EditingModeId.RedPen.ToString();
@@ -592,7 +591,7 @@ namespace LightPenIII
             CurrentMode = (int)EditingModeId.GreenPen;
             if (adornerLayer != null)
             {
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
             }
 
             InkCanvasStatus.CurrentPenColor = EditingModeId.GreenPen.ToString();
@@ -642,7 +641,7 @@ namespace LightPenIII
             CurrentMode = (int)EditingModeId.BluePen;
             if (adornerLayer != null)
             {
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
             }
 
             InkCanvasStatus.CurrentPenColor = EditingModeId.BluePen.ToString();
@@ -692,7 +691,7 @@ namespace LightPenIII
             CurrentMode = (int)EditingModeId.MarkerPen;
             if (adornerLayer != null)
             {
-                adornerLayer.Remove((Adorner)(adorner));
+                adornerLayer.Remove(adorner);
             }
 
             // The current pen width is saved before the highlighter overwrites it with 5 x 20,

@@ -325,8 +325,7 @@ namespace LightPenIII
 
         private void btn_ChangeItenLocation_Click(object sender, RoutedEventArgs e)
         {
-            IntPtr processid;
-            processid = new IntPtr();
+            IntPtr processid = IntPtr.Zero;
             
             // apStr holds the last selected list entry. With nothing selected, the panel is simply
             // hidden.
@@ -362,8 +361,7 @@ namespace LightPenIII
 
         private void btn_ChangeAllItemLocation_Click(object sender, RoutedEventArgs e)
         {
-            IntPtr processid;
-            processid = new IntPtr();
+            IntPtr processid = IntPtr.Zero;
             
             int TotalNumber = this.lst_ProcessList.Items.Count;//計算程式數量
             string Title;
@@ -441,14 +439,7 @@ namespace LightPenIII
             // animates.
             if (this.IsEditorBarOpen)
             {
-                Grid popGrid = this.popEditorBar as Grid;
-                Grid popGridHor = this.popEditorBarHor as Grid;
-                Border borderReal = this.EditorbarRealBorder as Border;
-                Border borderRealHor = this.EditorbarRealBorderHor as Border;
-                Border borderFake = this.EditorbarFakeBorder as Border;
-                Border borderFakeHor = this.EditorbarFakeBorderHor as Border;
-
-                borderFakeHor.Visibility = borderFake.Visibility = borderRealHor.Visibility = borderReal.Visibility = popGridHor.Visibility = popGrid.Visibility = Visibility.Hidden;
+                this.EditorbarFakeBorderHor.Visibility = this.EditorbarFakeBorder.Visibility = this.EditorbarRealBorderHor.Visibility = this.EditorbarRealBorder.Visibility = this.popEditorBarHor.Visibility = this.popEditorBar.Visibility = Visibility.Hidden;
                 this.btn_EditorBar.IsChecked = false;
                 this.btn_EditorBarHor.IsChecked = false;
                 this.IsEditorBarOpen = false;
@@ -504,9 +495,7 @@ namespace LightPenIII
             {
                 this.myStoryboard01.Children.Add(myDoubleAnimation);
                 this.myStoryboard01.Begin(this);
-                Grid popGrid = this.popMediaEditorBar as Grid;
-                Border borderReal = this.MediaEditorbarRealBorder as Border;
-                borderReal.Visibility = popGrid.Visibility = Visibility.Hidden;
+                this.MediaEditorbarRealBorder.Visibility = this.popMediaEditorBar.Visibility = Visibility.Hidden;
                 this.IsMediaEditorBarOpen = false;
             }
 
@@ -543,8 +532,6 @@ namespace LightPenIII
 
 
 
-            GetOsInfo myOSInfo = new GetOsInfo();
-
             // The whiteboard is launched only if no window of that class already exists, which
             // prevents a second instance. timer1 is enabled in either case.
             IntPtr hControl = FindWindow("Dual Pen White Board", null);
@@ -578,7 +565,7 @@ namespace LightPenIII
                 this.Showflag = false;
                 // On this OS the code waits half a second before saving the background and
                 // launching the half-screen whiteboard.
-                if (myOSInfo.getOSLegacy().ToString() == "7")  // Win 7
+                if (myOSInfo.getOSLegacy() == "7")  // Win 7
                 {
 
                     System.Threading.Thread.Sleep(500);
@@ -628,14 +615,7 @@ namespace LightPenIII
             this.popWidth.IsOpen = this.popWidthHor.IsOpen = this.popDrawingTool.IsOpen = this.popDrawingToolHor.IsOpen = false;
             if (this.IsEditorBarOpen)
             {
-                Grid popGrid = this.popEditorBar as Grid;
-                Grid popGridHor = this.popEditorBarHor as Grid;
-                Border borderReal = this.EditorbarRealBorder as Border;
-                Border borderRealHor = this.EditorbarRealBorderHor as Border;
-                Border borderFake = this.EditorbarFakeBorder as Border;
-                Border borderFakeHor = this.EditorbarFakeBorderHor as Border;
-
-                borderFakeHor.Visibility = borderFake.Visibility = borderRealHor.Visibility = borderReal.Visibility = popGridHor.Visibility = popGrid.Visibility = Visibility.Hidden;
+                this.EditorbarFakeBorderHor.Visibility = this.EditorbarFakeBorder.Visibility = this.EditorbarRealBorderHor.Visibility = this.EditorbarRealBorder.Visibility = this.popEditorBarHor.Visibility = this.popEditorBar.Visibility = Visibility.Hidden;
                 this.btn_EditorBar.IsChecked = false;
                 this.btn_EditorBarHor.IsChecked = false;
                 this.IsEditorBarOpen = false;
@@ -689,9 +669,7 @@ namespace LightPenIII
             {
                 this.myStoryboard01.Children.Add(myDoubleAnimation);
                 this.myStoryboard01.Begin(this);
-                Grid popGrid = this.popMediaEditorBarHor as Grid;
-                Border borderReal = this.MediaEditorbarRealBorderHor as Border;
-                borderReal.Visibility = popGrid.Visibility = Visibility.Hidden;
+                this.MediaEditorbarRealBorderHor.Visibility = this.popMediaEditorBarHor.Visibility = Visibility.Hidden;
                 this.IsMediaEditorBarOpen = false;
             }
 
@@ -704,8 +682,6 @@ namespace LightPenIII
 
         private void btn_PlayHor_Click(object sender, RoutedEventArgs e)
         {
-            GetOsInfo myOSInfo = new GetOsInfo();
-
             IntPtr hControl = FindWindow("Dual Pen White Board", null);
             this.timer1.Enabled = true;
             if (hControl == IntPtr.Zero)
@@ -742,7 +718,7 @@ namespace LightPenIII
                 this.btn_StopHor.IsEnabled = false;
                 StartKiller();
                 this.Showflag = false;
-                if (myOSInfo.getOSLegacy().ToString() == "7")  // Win 7
+                if (myOSInfo.getOSLegacy() == "7")  // Win 7
                 {
 
                     System.Threading.Thread.Sleep(500);

@@ -227,7 +227,7 @@ namespace LightPenIII
             GetOsInfo osInfo = new GetOsInfo();
             // The keyboard is closed on every OS except the one reported as "Vista". The
             // comparison is an exact, case-sensitive string match on what getOSLegacy returns.
-            if (osInfo.getOSLegacy().ToString() != "Vista")
+            if (osInfo.getOSLegacy() != "Vista")
             {
                 virKeyboard.Close_Click(null, null);
                 // This blocks the UI thread for half a second after closing the keyboard, before
@@ -240,7 +240,7 @@ namespace LightPenIII
         private void btn_SaveHor_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             GetOsInfo osInfo = new GetOsInfo();
-            if (osInfo.getOSLegacy().ToString() != "Vista")
+            if (osInfo.getOSLegacy() != "Vista")
             {
                 virKeyboard.Close_Click(null, null);
                 Thread.Sleep(500);

@@ -190,7 +190,7 @@ namespace LightPenIII
             ToolbarFakeBorder.Opacity = 0.5;
             EditorbarFakeBorder.Opacity = 0.5;
             MediaEditorbarFakeBorder.Opacity = 0.5;
-            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
+            if (getOsInfo.getOSLegacy() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
             {
                 // Docked right, the popups open to the left of the bar, so each offset is minus
                 // its width. For example, with btnWidth 40 the drawing-tool popup is 240 wide at
@@ -288,7 +288,7 @@ namespace LightPenIII
             ToolbarFakeBorder.Opacity = 0.5;
             EditorbarFakeBorder.Opacity = 0.5;
             MediaEditorbarFakeBorder.Opacity = 0.5;
-            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
+            if (getOsInfo.getOSLegacy() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
             {
                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                 popWidth.Width = InkCanvasStatus.btnWidth * 5;
@@ -309,7 +309,7 @@ namespace LightPenIII
 
             // On Vista the left margin is just the toolbar width, without the 2 × ScrollWidth gap
             // used otherwise. The media panel below follows the same rule.
-            if (getOsInfo.getOSLegacy().ToString() != "Vista")
+            if (getOsInfo.getOSLegacy() != "Vista")
             {
                 EditorbarFakeBorder.Margin = EditorbarRealBorder.Margin = new Thickness(ToolbarFakeBorder.Width + (SystemParameters.ScrollWidth * 2), 0, 0, SystemParameters.MenuBarHeight + InkCanvasStatus.btnHeight * 2);
             }
@@ -319,7 +319,7 @@ namespace LightPenIII
             }
             MediaEditorbarRealBorder.HorizontalAlignment = HorizontalAlignment.Left;
             MediaEditorbarFakeBorder.HorizontalAlignment = HorizontalAlignment.Left;
-            if (getOsInfo.getOSLegacy().ToString() != "Vista")
+            if (getOsInfo.getOSLegacy() != "Vista")
             {
                 MediaEditorbarFakeBorder.Margin = MediaEditorbarRealBorder.Margin = new Thickness(ToolbarFakeBorder.Width + (SystemParameters.ScrollWidth * 2), InkCanvasStatus.btnHeight * 8, 0, SystemParameters.MenuBarHeight + InkCanvasStatus.btnHeight * 2);
             }

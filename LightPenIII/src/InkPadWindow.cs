@@ -541,7 +541,7 @@ namespace LightPenIII
 
                         GetOsInfo go = new GetOsInfo();
                         // The 161 px offset is applied only when the OS is not reported as "XP".
-                        if (go.getOSLegacy().ToString() != "XP")
+                        if (go.getOSLegacy() != "XP")
                         {
                             popWidth.HorizontalOffset = 161;
                         }

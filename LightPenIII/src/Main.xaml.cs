@@ -266,17 +266,15 @@ namespace LightPenIII
                 case 74:
 
                     {
-                        COPYDATASTRUCT mystr = new COPYDATASTRUCT();
-                        Type mytype = mystr.GetType();
-                        mystr = (COPYDATASTRUCT)Marshal.PtrToStructure(lParam, mytype);
+                        COPYDATASTRUCT copyData = (COPYDATASTRUCT)Marshal.PtrToStructure(lParam, typeof(COPYDATASTRUCT));
                         // An empty payload is ignored. Otherwise the text becomes strCmdLine and
                         // the whiteboard is redrawn, or opened through whichever toolbar (vertical
                         // or horizontal) is currently in use.
-                        if (mystr.cbData > 0)
+                        if (copyData.cbData > 0)
                         {
                             // The payload is read as cbData bytes of ANSI text and cut at its
                             // first NUL, so a terminating NUL counted in cbData is dropped.
-                            strCmdLine = Marshal.PtrToStringAnsi(mystr.lpData, mystr.cbData).Split('\0')[0];
+                            strCmdLine = Marshal.PtrToStringAnsi(copyData.lpData, copyData.cbData).Split('\0')[0];
 
                             b_WhiteBoardBackgroundFlag = true;
                             b_ScreenCaptureBackgroundFlag = true;
@@ -332,7 +330,7 @@ namespace LightPenIII
                             }
                             ToolbarFakeBorder.Opacity = EditorbarFakeBorder.Opacity = 0.5;
 
-                            if (OSInfo.getOSLegacy().ToString() == "XP" || OSInfo.getOSArchitectureLegacy() == 64)
+                            if (OSInfo.getOSLegacy() == "XP" || OSInfo.getOSArchitectureLegacy() == 64)
                             {
                                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                                 popDrawingTool.HorizontalOffset = -popDrawingTool.Width;
@@ -425,7 +423,7 @@ namespace LightPenIII
                                 popEditorBar.IsHitTestVisible = true;
                             }
                             ToolbarFakeBorder.Opacity = EditorbarFakeBorder.Opacity = 0.5;
-                            if (OSInfo.getOSLegacy().ToString() == "XP" || OSInfo.getOSArchitectureLegacy() == 64)
+                            if (OSInfo.getOSLegacy() == "XP" || OSInfo.getOSArchitectureLegacy() == 64)
                             {
                                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                                 popWidth.Width = InkCanvasStatus.btnWidth * 5;
@@ -515,8 +513,6 @@ namespace LightPenIII
                 // disposed before exit. Environment.Exit ends the process even if Shutdown has not
                 // finished.
                 case (int)SideMessages.WM_LP3CLOSE: //TalletorBoard結束時的動作
-                    // The GetOsInfo created here is discarded.
-                    new GetOsInfo();
                     {
 
                         if (File.Exists(Docfile + "\\screen.BMP"))
