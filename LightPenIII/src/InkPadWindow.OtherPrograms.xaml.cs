@@ -327,15 +327,15 @@ namespace LightPenIII
         {
             IntPtr processid = IntPtr.Zero;
             
-            // apStr holds the last selected list entry. With nothing selected, the panel is simply
+            // selectedTitle holds the last selected list entry. With nothing selected, the panel is simply
             // hidden.
-            if (apStr != null)
+            if (selectedTitle != null)
             {
                 // Titles are matched exactly. If several windows share the title, the last process
                 // enumerated wins. If none matches, processid stays zero.
                 foreach (Process p in Process.GetProcesses())
                 {
-                    if (p.MainWindowTitle == apStr)
+                    if (p.MainWindowTitle == selectedTitle)
                     {
                         processid = p.MainWindowHandle;
                     }
@@ -394,10 +394,10 @@ namespace LightPenIII
         private void lst_ProcessList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // SelectionChanged also fires when Items.Clear runs in ShowProcess, leaving
-            // SelectedItem null. The null check keeps apStr at its previous value in that case.
+            // SelectedItem null. The null check keeps selectedTitle at its previous value in that case.
             if (this.lst_ProcessList.SelectedItem != null)
             {
-                this.apStr = this.lst_ProcessList.SelectedItem.ToString();//取得目前選到的item
+                this.selectedTitle = this.lst_ProcessList.SelectedItem.ToString();//取得目前選到的item
             }
            
         }
@@ -957,7 +957,7 @@ namespace LightPenIII
         {
             if (this.lst_ProcessList.SelectedItem != null)
             {
-                this.apStr = this.lst_ProcessList.SelectedItem.ToString();
+                this.selectedTitle = this.lst_ProcessList.SelectedItem.ToString();
                 this.btn_ChangeItenLocation_Click(null, null);
                 
             }

@@ -172,7 +172,7 @@ namespace LightPenIII
         private System.Windows.Point oldPos;
         private bool isOfficeInstall;
         /// <summary>Title of the last entry picked in the process list.</summary>
-        private string apStr;
+        private string selectedTitle;
 
         // Timers
         private DispatcherTimer TimerClock = new DispatcherTimer();

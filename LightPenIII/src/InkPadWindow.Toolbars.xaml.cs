@@ -367,7 +367,7 @@ namespace LightPenIII
         }
 
         //水平工具条关闭
-        public void HorToolBarHide(bool opentoolbat)
+        public void HorToolBarHide(bool hide)
         {
             // This is the same name-scope reset as in the editor-bar handler. Registering the two
             // borders again on a later call would otherwise throw for a duplicate name.
@@ -405,7 +405,7 @@ namespace LightPenIII
             Storyboard.SetTargetName(CloseToolbarFakeBorderHorAnimation, ToolbarFakeBorderHor.Name);
 
             myStoryboard01 = new Storyboard();
-            if (opentoolbat == true)
+            if (hide == true)
             {
                 // The current mode is rebuilt from the stored pen. If the pen colour string
                 // matches none of the four pen names, or the editing mode is neither Ink nor
@@ -483,12 +483,12 @@ namespace LightPenIII
         }
 
         //垂直工具条关闭
-        public void VerToolBarHide(bool opentoolbat)
+        public void VerToolBarHide(bool hide)
         {
             // HorToolbarShow follows the argument: true means the vertical bar is hidden and the
             // horizontal one is taken as shown.
-            HorToolbarShow = opentoolbat;
-            if (opentoolbat == true)
+            HorToolbarShow = hide;
+            if (hide == true)
             {
                 // This is the same mode restore as in HorToolBarHide, with the same unchanged-mode
                 // cases.

@@ -625,21 +625,21 @@ namespace LightPenIII
                       
                         {
                            
-                                IntPtr tt = FindWindow("Dual Pen White Board",null);
-                                if (tt != IntPtr.Zero)
+                                IntPtr target = FindWindow("Dual Pen White Board",null);
+                                if (target != IntPtr.Zero)
                                 {
-                                    PostMessage(tt, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
+                                    PostMessage(target, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
                                 }
-                                tt = FindWindow("WinScreenShotClass", null);
+                                target = FindWindow("WinScreenShotClass", null);
 
-                                if (tt != IntPtr.Zero)
+                                if (target != IntPtr.Zero)
                                 {
-                                    PostMessage(tt, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
+                                    PostMessage(target, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
                                 }
-                                tt = FindWindow(null, "Dual Pen White Board");
-                                if (tt != IntPtr.Zero)
+                                target = FindWindow(null, "Dual Pen White Board");
+                                if (target != IntPtr.Zero)
                                 {
-                                    PostMessage(tt, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
+                                    PostMessage(target, (int)SideMessages.WM_LP3CLOSE, IntPtr.Zero, IntPtr.Zero);
                                 }
                                 // FileMode.Create overwrites any earlier buffer. Only the current
                                 // strokes survive the restart.
@@ -729,12 +729,12 @@ namespace LightPenIII
             this.RegisterName(this.ToolbarFakeBorderHor.Name, this.ToolbarFakeBorderHor);
             this.RegisterName(this.ToolbarRealBorderHor.Name, this.ToolbarRealBorderHor);
 
-            TranslateTransform meterT = new TranslateTransform();
+            TranslateTransform animatedTranslateTransform = new TranslateTransform();
             // This name has to be re-registered on each call because the scope above is new each
             // time.
-            this.RegisterName("AnimatedTranslateTransform3", meterT);
+            this.RegisterName("AnimatedTranslateTransform3", animatedTranslateTransform);
   
-            ToolbarFakeBorderHor.RenderTransform = meterT;
+            ToolbarFakeBorderHor.RenderTransform = animatedTranslateTransform;
 
             DoubleAnimation myDoubleAnimation = new DoubleAnimation();
             myDoubleAnimation.From = 0;
