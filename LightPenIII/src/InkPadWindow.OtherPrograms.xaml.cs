@@ -327,8 +327,8 @@ namespace LightPenIII
         {
             IntPtr processid = IntPtr.Zero;
             
-            // selectedTitle holds the last selected list entry. With nothing selected, the panel is simply
-            // hidden.
+            // selectedTitle holds the last selected list entry. With nothing selected, the panel is
+            // simply hidden.
             if (selectedTitle != null)
             {
                 // Titles are matched exactly. If several windows share the title, the last process
@@ -394,7 +394,8 @@ namespace LightPenIII
         private void lst_ProcessList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // SelectionChanged also fires when Items.Clear runs in ShowProcess, leaving
-            // SelectedItem null. The null check keeps selectedTitle at its previous value in that case.
+            // SelectedItem null. The null check keeps selectedTitle at its previous value in that
+            // case.
             if (this.lst_ProcessList.SelectedItem != null)
             {
                 this.selectedTitle = this.lst_ProcessList.SelectedItem.ToString();//取得目前選到的item
