@@ -38,7 +38,7 @@ namespace twoCanvas
                 {
                     // Each area counts only while its button is visible, so touches on a hidden
                     // menu fall through to the next test or to the miss branch.
-                    if (this.theNewPath5.IsVisible(point) && (this.btn_PenColor_Function.Visibility == Visibility.Visible))
+                    if (this.ScreenArea(this.btn_PenColor_Function).IsVisible(point) && (this.btn_PenColor_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_PenColor_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -56,7 +56,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath7.IsVisible(point) && (this.btn_TwoZero_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_TwoZero_Function).IsVisible(point) && (this.btn_TwoZero_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_TwoZero_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -67,7 +67,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath9.IsVisible(point) && (this.btn_TwoTwo_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_TwoTwo_Function).IsVisible(point) && (this.btn_TwoTwo_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_TwoTwo_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -78,10 +78,10 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath10.IsVisible(point) && (this.btn_Color2_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color2_Function).IsVisible(point) && (this.btn_Color2_Function.Visibility == Visibility.Visible))
                     {
-                        // The colour areas 10 to 24 count only while their colour button is
-                        // visible, like the areas above.
+                        // The colour buttons' areas count only while the button is visible, like
+                        // the areas above.
                         this.ColorSet_Click(this.btn_Color2_Function, null);
                         this.VirtualDraw = false;
                         this.oldInkMode = this.ink1_Draw.EditingMode;
@@ -91,7 +91,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath11.IsVisible(point) && (this.btn_Color3_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color3_Function).IsVisible(point) && (this.btn_Color3_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color3_Function, null);
                         this.VirtualDraw = false;
@@ -102,7 +102,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath12.IsVisible(point) && (this.btn_Color4_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color4_Function).IsVisible(point) && (this.btn_Color4_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color4_Function, null);
                         this.VirtualDraw = false;
@@ -113,7 +113,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath13.IsVisible(point) && (this.btn_Color5_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color5_Function).IsVisible(point) && (this.btn_Color5_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color5_Function, null);
                         this.VirtualDraw = false;
@@ -124,7 +124,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath14.IsVisible(point) && (this.btn_Color6_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color6_Function).IsVisible(point) && (this.btn_Color6_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color6_Function, null);
                         this.VirtualDraw = false;
@@ -135,11 +135,8 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath15.IsVisible(point) && (this.btn_Color8_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color8_Function).IsVisible(point) && (this.btn_Color8_Function.Visibility == Visibility.Visible))
                     {
-                        // The colour buttons are not numbered one-to-one with the areas. Area 15
-                        // maps to btn_Color8 and area 20 to btn_Color14, so this table must stay
-                        // in step with the layout.
                         this.ColorSet_Click(this.btn_Color8_Function, null);
                         this.VirtualDraw = false;
                         this.oldInkMode = this.ink1_Draw.EditingMode;
@@ -149,7 +146,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath16.IsVisible(point) && (this.btn_Color9_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color9_Function).IsVisible(point) && (this.btn_Color9_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color9_Function, null);
                         this.VirtualDraw = false;
@@ -160,7 +157,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath17.IsVisible(point) && (this.btn_Color10_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color10_Function).IsVisible(point) && (this.btn_Color10_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color10_Function, null);
                         this.VirtualDraw = false;
@@ -171,7 +168,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath18.IsVisible(point) && (this.btn_Color11_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color11_Function).IsVisible(point) && (this.btn_Color11_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color11_Function, null);
                         this.VirtualDraw = false;
@@ -182,7 +179,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath19.IsVisible(point) && (this.btn_Color12_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color12_Function).IsVisible(point) && (this.btn_Color12_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color12_Function, null);
                         this.VirtualDraw = false;
@@ -193,7 +190,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath20.IsVisible(point) && (this.btn_Color14_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color14_Function).IsVisible(point) && (this.btn_Color14_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color14_Function, null);
                         this.VirtualDraw = false;
@@ -204,7 +201,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath21.IsVisible(point) && (this.btn_Color15_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color15_Function).IsVisible(point) && (this.btn_Color15_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color15_Function, null);
                         this.VirtualDraw = false;
@@ -215,7 +212,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath22.IsVisible(point) && (this.btn_Color16_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color16_Function).IsVisible(point) && (this.btn_Color16_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color16_Function, null);
                         this.VirtualDraw = false;
@@ -226,7 +223,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath23.IsVisible(point) && (this.btn_Color17_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color17_Function).IsVisible(point) && (this.btn_Color17_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color17_Function, null);
                         this.VirtualDraw = false;
@@ -237,7 +234,7 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath24.IsVisible(point) && (this.btn_Color18_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_Color18_Function).IsVisible(point) && (this.btn_Color18_Function.Visibility == Visibility.Visible))
                     {
                         this.ColorSet_Click(this.btn_Color18_Function, null);
                         this.VirtualDraw = false;
@@ -274,8 +271,8 @@ namespace twoCanvas
                 else if (this.modeNow == 2)
                 {
                     // Mode 2 is the pen-width submenu. It shares the ZeroZero and ZeroTwo areas
-                    // with other modes, so areas 6 and 8 are reached from more than one menu.
-                    if (this.theNewPath3.IsVisible(point) && (this.btn_PenWidth_Function.Visibility == Visibility.Visible))
+                    // with other modes, so those buttons are reached from more than one menu.
+                    if (this.ScreenArea(this.btn_PenWidth_Function).IsVisible(point) && (this.btn_PenWidth_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_PenWidth_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -286,7 +283,7 @@ namespace twoCanvas
                         this.btn_PenWidth_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath6.IsVisible(point) && (this.btn_ZeroZero_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_ZeroZero_Function).IsVisible(point) && (this.btn_ZeroZero_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_ZeroZero_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -297,7 +294,7 @@ namespace twoCanvas
                         this.btn_PenWidth_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath8.IsVisible(point) && (this.btn_ZeroTwo_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_ZeroTwo_Function).IsVisible(point) && (this.btn_ZeroTwo_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_ZeroTwo_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -328,9 +325,9 @@ namespace twoCanvas
                 }
                 else if (this.modeNow == 3)
                 {
-                    // Mode 3 is the eraser submenu. Area 6 and area 7 here trigger the same
-                    // handlers as in modes 2 and 1.
-                    if (this.theNewPath2.IsVisible(point) && (this.btn_Eraser_Function.Visibility == Visibility.Visible))
+                    // Mode 3 is the eraser submenu. The ZeroZero and TwoZero areas here trigger
+                    // the same handlers as in modes 2 and 1.
+                    if (this.ScreenArea(this.btn_Eraser_Function).IsVisible(point) && (this.btn_Eraser_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_Eraser_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -341,7 +338,7 @@ namespace twoCanvas
                         this.btn_Eraser_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath6.IsVisible(point) && (this.btn_ZeroZero_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_ZeroZero_Function).IsVisible(point) && (this.btn_ZeroZero_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_ZeroZero_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -352,7 +349,7 @@ namespace twoCanvas
                         this.btn_Eraser_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath7.IsVisible(point) && (this.btn_TwoZero_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_TwoZero_Function).IsVisible(point) && (this.btn_TwoZero_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_TwoZero_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -384,7 +381,7 @@ namespace twoCanvas
                 else if (this.modeNow == 4)
                 {
                     // Mode 4 is the general function submenu.
-                    if (this.theNewPath4.IsVisible(point) && (this.btn_Function.Visibility == Visibility.Visible))
+                    if (this.ScreenArea(this.btn_Function).IsVisible(point) && (this.btn_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -395,7 +392,7 @@ namespace twoCanvas
                         this.btn_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath8.IsVisible(point) && (this.btn_ZeroTwo_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_ZeroTwo_Function).IsVisible(point) && (this.btn_ZeroTwo_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_ZeroTwo_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -406,7 +403,7 @@ namespace twoCanvas
                         this.btn_Function.Visibility = Visibility.Hidden;
                         this.NotEffect();
                     }
-                    else if (this.theNewPath9.IsVisible(point) && (this.btn_TwoTwo_Function.Visibility == Visibility.Visible))
+                    else if (this.ScreenArea(this.btn_TwoTwo_Function).IsVisible(point) && (this.btn_TwoTwo_Function.Visibility == Visibility.Visible))
                     {
                         this.btn_TwoTwo_Function_Click(null, null);
                         this.VirtualDraw = false;
@@ -438,7 +435,7 @@ namespace twoCanvas
             }
             else if (((this.wrap_erase.Visibility == Visibility.Visible) && (this.wrap_function.Visibility == Visibility.Visible)) && ((this.wrap_pencolor.Visibility == Visibility.Visible) && (this.wrap_penwidth.Visibility == Visibility.Visible)))
             {
-                if (this.theNewPath2.IsVisible(point) && (this.btn_Eraser_Function.Visibility == Visibility.Visible))
+                if (this.ScreenArea(this.btn_Eraser_Function).IsVisible(point) && (this.btn_Eraser_Function.Visibility == Visibility.Visible))
                 {
                     this.btn_Eraser_Function_Click(null, null);
                     this.VirtualDraw = false;
@@ -450,7 +447,7 @@ namespace twoCanvas
                     // visible.
                     this.NotEffect();
                 }
-                else if (this.theNewPath3.IsVisible(point) && (this.btn_PenWidth_Function.Visibility == Visibility.Visible))
+                else if (this.ScreenArea(this.btn_PenWidth_Function).IsVisible(point) && (this.btn_PenWidth_Function.Visibility == Visibility.Visible))
                 {
                     this.btn_PenWidth_Function_Click(null, null);
                     this.VirtualDraw = false;
@@ -460,7 +457,7 @@ namespace twoCanvas
                     this.inkTimerClock.Start();
                     this.NotEffect();
                 }
-                else if (this.theNewPath4.IsVisible(point) && (this.btn_Function.Visibility == Visibility.Visible))
+                else if (this.ScreenArea(this.btn_Function).IsVisible(point) && (this.btn_Function.Visibility == Visibility.Visible))
                 {
                     this.btn_Function_Click(null, null);
                     this.VirtualDraw = false;
@@ -470,7 +467,7 @@ namespace twoCanvas
                     this.inkTimerClock.Start();
                     this.NotEffect();
                 }
-                else if (this.theNewPath5.IsVisible(point) && (this.btn_PenColor_Function.Visibility == Visibility.Visible))
+                else if (this.ScreenArea(this.btn_PenColor_Function).IsVisible(point) && (this.btn_PenColor_Function.Visibility == Visibility.Visible))
                 {
                     this.btn_PenColor_Function_Click(null, null);
                     this.VirtualDraw = false;

@@ -25,58 +25,58 @@ namespace twoCanvas
             formPoint.Y = y;
             // Regions are tested in this fixed order and the first hit wins, so where paths
             // overlap the earlier one takes the point. A point in no region does nothing.
-            if (path21.IsVisible(formPoint))
+            if (ScreenArea(ink2ColorRed).IsVisible(formPoint))
             {
                 // The handlers get null sender and event args, so they must not read either.
                 ink2ColorRed_Click(null, null);
                 return;
             }
-            else if (path22.IsVisible(formPoint))
+            else if (ScreenArea(ink2ColorBlue).IsVisible(formPoint))
             {
                 ink2ColorBlue_Click(null, null);
                 return;
             }
-            else if (path23.IsVisible(formPoint))
+            else if (ScreenArea(ink2ColorGreen).IsVisible(formPoint))
             {
                 ink2ColorGreen_Click(null, null);
                 return;
             }
-            else if (path24.IsVisible(formPoint))
+            else if (ScreenArea(ink2Erase).IsVisible(formPoint))
             {
                 ink2Erase_Click(null, null);
                 return;
             }
-            else if (path25.IsVisible(formPoint))
+            else if (ScreenArea(ink2EraseAll).IsVisible(formPoint))
             {
                 ink2EraseAll_Click(null, null);
                 return;
             }
-            else if (path28.IsVisible(formPoint))
+            else if (ScreenArea(ink2ColorWhite).IsVisible(formPoint))
             {
                 ink2ColorWhite_Click(null, null);
                 return;
             }
-            else if (path29.IsVisible(formPoint))
+            else if (ScreenArea(ink2ThinPen).IsVisible(formPoint))
             {
                 ink2ThinPen_Click(null, null);
                 return;
             }
-            else if (path30.IsVisible(formPoint))
+            else if (ScreenArea(ink2WidePen).IsVisible(formPoint))
             {
                 ink2WidePen_Click(null, null);
                 return;
             }
-            else if (path31.IsVisible(formPoint))
+            else if (ScreenArea(ink2Wide2Pen).IsVisible(formPoint))
             {
                 ink2Wide2Pen_Click(null, null);
                 return;
             }
-            else if (path6.IsVisible(formPoint))
+            else if (ScreenArea(ink1Exit).IsVisible(formPoint))
             {
                 ink1Exit_Click(null, null);
                 return;
             }
-            else if (path12.IsVisible(formPoint))
+            else if (ScreenArea(btn_StrokesAdd).IsVisible(formPoint))
             {
                 // The window is found by title alone. If none is open, the message is skipped but
                 // the polling timer still starts.
@@ -95,7 +95,7 @@ namespace twoCanvas
                 poolingTimer3.Start();
                 return;
             }
-            else if (path7.IsVisible(formPoint))
+            else if (ScreenArea(btn_ImgBackgroung).IsVisible(formPoint))
             {
                 IntPtr WindowToFind = FindWindow(null, spName);
                 if (WindowToFind != IntPtr.Zero)
@@ -113,7 +113,7 @@ namespace twoCanvas
                 poolingTimer.Start();
                 return;
             }
-            else if (path32.IsVisible(formPoint))// pdf
+            else if (ScreenArea(btn_allInkSave).IsVisible(formPoint))// pdf
             {
                 btn_allInkSave_PreviewMouseDown(null, null);
 
