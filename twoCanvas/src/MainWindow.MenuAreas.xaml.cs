@@ -18,7 +18,7 @@ namespace twoCanvas
     using System.Windows.Shapes;
     using System.Windows.Threading;
 
-    public partial class MainWindow : Window, IComponentConnector
+    public partial class MainWindow : Window
     {
         /// <summary>
         /// Hit-tests one touch point against the menu areas and runs the first matching action. The
@@ -27,9 +27,7 @@ namespace twoCanvas
         /// </summary>
         public void CheckArea5(int x, int y)
         {
-            System.Drawing.Point point = new System.Drawing.Point();
-            point.X = x;
-            point.Y = y;
+            System.Drawing.Point point = new System.Drawing.Point(x, y);
             // When modeChoice is set, only the submenu for the current modeNow (1 to 4) is tested.
             // Any other modeNow value makes the call do nothing.
             if (this.modeChoice)
@@ -252,17 +250,17 @@ namespace twoCanvas
                         this.btn_PenColor_Function.Visibility = Visibility.Hidden;
                         // Every child of these wrap panels must be a Button. The typed foreach
                         // casts each child and throws InvalidCastException on anything else.
-                        foreach (Button button2 in this.wrap_pencolor.Children)
+                        foreach (Button button in this.wrap_pencolor.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_TwoZero_function.Children)
+                        foreach (Button button in this.wrap_TwoZero_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_TwoTwo_function.Children)
+                        foreach (Button button in this.wrap_TwoTwo_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
                         // VirtualDraw is true only after a miss and false after any hit.
                         this.VirtualDraw = true;
@@ -308,17 +306,17 @@ namespace twoCanvas
                     else
                     {
                         this.btn_PenWidth_Function.Visibility = Visibility.Hidden;
-                        foreach (Button button2 in this.wrap_penwidth.Children)
+                        foreach (Button button in this.wrap_penwidth.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_ZeroZero_function.Children)
+                        foreach (Button button in this.wrap_ZeroZero_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_ZeroTwo_function.Children)
+                        foreach (Button button in this.wrap_ZeroTwo_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
                         this.VirtualDraw = true;
                     }
@@ -363,17 +361,17 @@ namespace twoCanvas
                     else
                     {
                         this.btn_Eraser_Function.Visibility = Visibility.Hidden;
-                        foreach (Button button2 in this.wrap_erase.Children)
+                        foreach (Button button in this.wrap_erase.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_ZeroZero_function.Children)
+                        foreach (Button button in this.wrap_ZeroZero_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_TwoZero_function.Children)
+                        foreach (Button button in this.wrap_TwoZero_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
                         this.VirtualDraw = true;
                     }
@@ -417,17 +415,17 @@ namespace twoCanvas
                     else
                     {
                         this.btn_Function.Visibility = Visibility.Hidden;
-                        foreach (Button button2 in this.wrap_function.Children)
+                        foreach (Button button in this.wrap_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_ZeroTwo_function.Children)
+                        foreach (Button button in this.wrap_ZeroTwo_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
-                        foreach (Button button2 in this.wrap_TwoTwo_function.Children)
+                        foreach (Button button in this.wrap_TwoTwo_function.Children)
                         {
-                            button2.Visibility = Visibility.Hidden;
+                            button.Visibility = Visibility.Hidden;
                         }
                         this.VirtualDraw = true;
                     }
@@ -486,7 +484,8 @@ namespace twoCanvas
         }
 
         /// <summary>
-        /// Loads the captured screen as the background of ink1_Draw and also shows it in img_XXX.
+        /// Loads the captured screen as the background of ink1_Draw and also shows it in
+        /// img_Background.
         /// If no capture file exists, ini_bms is used instead.
         /// </summary>
         private void setInitialBackGround()
@@ -495,7 +494,7 @@ namespace twoCanvas
             string filename = Docfile + "\\screen.BMP";
             // This 1024 by 768 bitmap is only a placeholder. It is replaced when a capture file
             // exists and is unused otherwise.
-            Bitmap search = new Bitmap(0x400, 0x300);
+            Bitmap screenBitmap = new Bitmap(0x400, 0x300);
 
             BitmapSource bitmapImageSource;
             if (info.Exists)
@@ -506,7 +505,6 @@ namespace twoCanvas
                 // can be deleted at the end of this method. The int cast limits the file to
                 // int.MaxValue bytes; a longer length overflows the cast.
                 byte[] imgdata = br.ReadBytes((int)inFile.Length);
-                System.Windows.Controls.Image image = new System.Windows.Controls.Image();
                 System.IO.MemoryStream memStream = new System.IO.MemoryStream(imgdata);
                 br.Close();
                 inFile.Close();
@@ -522,12 +520,11 @@ namespace twoCanvas
                 source.DecodePixelWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
                 source.DecodePixelHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
                 source.EndInit();
-                System.Windows.Controls.Image image2 = new System.Windows.Controls.Image();
+                System.Windows.Controls.Image image = new System.Windows.Controls.Image();
                 image.Source = source;
-                image2.Source = image.Source;
-                search.Dispose();
-                search = GetBitmap(image2);
-                bitmapImageSource = GetBitmapSource(search);
+                screenBitmap.Dispose();
+                screenBitmap = GetBitmap(image);
+                bitmapImageSource = GetBitmapSource(screenBitmap);
             }
             else
             {
@@ -544,7 +541,7 @@ namespace twoCanvas
             brush1.AlignmentY = AlignmentY.Top;
             this.ink1_Draw.Background = brush1;
             this.screenIMGBrush = brush1;
-            this.img_XXX.Source = bitmapImageSource;
+            this.img_Background.Source = bitmapImageSource;
 
             // The capture file is consumed here. A later call without a new capture falls back to
             // ini_bms.
@@ -552,7 +549,7 @@ namespace twoCanvas
             {
                 info.Delete();
             }
-            search.Dispose();
+            screenBitmap.Dispose();
         }
 
         /// <summary>
@@ -563,7 +560,7 @@ namespace twoCanvas
         {
             System.IO.FileInfo info = new System.IO.FileInfo(Docfile + "\\screen.BMP");
             string filename = Docfile + "\\screen.BMP";
-            Bitmap search = new Bitmap(0x400, 0x300);
+            Bitmap screenBitmap = new Bitmap(0x400, 0x300);
 
             BitmapSource bitmapImageSource;
             if (info.Exists)
@@ -573,7 +570,6 @@ namespace twoCanvas
                 System.IO.FileStream inFile = new System.IO.FileStream(filename, System.IO.FileMode.Open);
                 System.IO.BinaryReader br = new System.IO.BinaryReader(inFile);
                 byte[] imgdata = br.ReadBytes((int)inFile.Length);
-                System.Windows.Controls.Image image = new System.Windows.Controls.Image();
                 System.IO.MemoryStream memStream = new System.IO.MemoryStream(imgdata);
                 br.Close();
                 inFile.Close();
@@ -586,71 +582,70 @@ namespace twoCanvas
                 source.DecodePixelWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
                 source.DecodePixelHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
                 source.EndInit();
-                System.Windows.Controls.Image image2 = new System.Windows.Controls.Image();
+                System.Windows.Controls.Image image = new System.Windows.Controls.Image();
                 image.Source = source;
-                image2.Source = image.Source;
-                search.Dispose();
-                search = GetBitmap(image2);
-                bitmapImageSource = GetBitmapSource(search);
+                screenBitmap.Dispose();
+                screenBitmap = GetBitmap(image);
+                bitmapImageSource = GetBitmapSource(screenBitmap);
             }
             else
             {
-                // Without a capture, search is sized to the primary screen, and ini_bms is cropped
-                // with those bounds. ini_bms must therefore be at least as large as the primary
-                // screen, or CroppedBitmap rejects the rectangle.
+                // Without a capture, screenBitmap is sized to the primary screen, and ini_bms is
+                // cropped with those bounds. ini_bms must therefore be at least as large as the
+                // primary screen, or CroppedBitmap rejects the rectangle.
                 System.Drawing.Rectangle bounds = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
-                search.Dispose();
-                search = new Bitmap(bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
+                screenBitmap.Dispose();
+                screenBitmap = new Bitmap(bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
                 bitmapImageSource = this.ini_bms;
             }
 
             // The halves go through temporary files in the user's Personal folder. Both files are
             // deleted before this method returns.
-            string tempFilename = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            string fileName = tempFilename + "\\ink1B.png";
-            string str4 = tempFilename + "\\ink2B.png";
+            string tempFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            string leftFileName = tempFolder + "\\ink1B.png";
+            string rightFileName = tempFolder + "\\ink2B.png";
             // The encoder writes BMP data despite the .png names. BitmapImage picks its decoder
             // from the content, so the files still load.
             BmpBitmapEncoder encoder = new BmpBitmapEncoder();
             // The left half starts at column 0 and is Width/2 wide. On a 1920-wide screen that is
             // columns 0 to 959.
-            encoder.Frames.Add(BitmapFrame.Create(new CroppedBitmap(bitmapImageSource, new Int32Rect(0, 0, search.Width / 2, search.Height))));
-            System.IO.FileStream outputFile = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
+            encoder.Frames.Add(BitmapFrame.Create(new CroppedBitmap(bitmapImageSource, new Int32Rect(0, 0, screenBitmap.Width / 2, screenBitmap.Height))));
+            System.IO.FileStream outputFile = new System.IO.FileStream(leftFileName, System.IO.FileMode.Create);
             encoder.Save(outputFile);
             outputFile.Close();
             BmpBitmapEncoder encoder2 = new BmpBitmapEncoder();
             // The right half starts at Width/2 and is Width/2 wide. At 1920 that is columns 960 to
             // 1919. At an odd width such as 1365, both halves are 682 wide and the last column is
             // dropped.
-            encoder2.Frames.Add(BitmapFrame.Create(new CroppedBitmap(bitmapImageSource, new Int32Rect(search.Width / 2, 0, search.Width / 2, search.Height))));
-            System.IO.FileStream stream2 = new System.IO.FileStream(str4, System.IO.FileMode.Create);
+            encoder2.Frames.Add(BitmapFrame.Create(new CroppedBitmap(bitmapImageSource, new Int32Rect(screenBitmap.Width / 2, 0, screenBitmap.Width / 2, screenBitmap.Height))));
+            System.IO.FileStream stream2 = new System.IO.FileStream(rightFileName, System.IO.FileMode.Create);
             encoder2.Save(stream2);
             stream2.Close();
-            BitmapImage image3 = new BitmapImage();
-            image3.BeginInit();
-            image3.UriSource = new Uri(fileName);
+            BitmapImage leftImage = new BitmapImage();
+            leftImage.BeginInit();
+            leftImage.UriSource = new Uri(leftFileName);
             // OnLoad reads the file completely at EndInit, which is what allows the file to be
             // deleted at the end of this method.
-            image3.CacheOption = BitmapCacheOption.OnLoad;
-            image3.DecodePixelWidth = search.Width / 2;
-            image3.DecodePixelHeight = search.Height;
-            image3.EndInit();
-            BitmapImage image4 = new BitmapImage();
-            image4.BeginInit();
-            image4.UriSource = new Uri(str4);
-            image4.CacheOption = BitmapCacheOption.OnLoad;
-            image4.DecodePixelWidth = search.Width / 2;
-            image4.DecodePixelHeight = search.Height;
-            image4.EndInit();
+            leftImage.CacheOption = BitmapCacheOption.OnLoad;
+            leftImage.DecodePixelWidth = screenBitmap.Width / 2;
+            leftImage.DecodePixelHeight = screenBitmap.Height;
+            leftImage.EndInit();
+            BitmapImage rightImage = new BitmapImage();
+            rightImage.BeginInit();
+            rightImage.UriSource = new Uri(rightFileName);
+            rightImage.CacheOption = BitmapCacheOption.OnLoad;
+            rightImage.DecodePixelWidth = screenBitmap.Width / 2;
+            rightImage.DecodePixelHeight = screenBitmap.Height;
+            rightImage.EndInit();
             ImageBrush brush1 = new ImageBrush();
-            brush1.ImageSource = image3;
+            brush1.ImageSource = leftImage;
             // No stretching and top-left alignment keep each half at its native pixels in its own
             // canvas.
             brush1.Stretch = Stretch.None;
             brush1.AlignmentX = AlignmentX.Left;
             brush1.AlignmentY = AlignmentY.Top;
             ImageBrush brush2 = new ImageBrush();
-            brush2.ImageSource = image4;
+            brush2.ImageSource = rightImage;
             brush2.Stretch = Stretch.None;
             brush2.AlignmentX = AlignmentX.Left;
             brush2.AlignmentY = AlignmentY.Top;
@@ -663,17 +658,17 @@ namespace twoCanvas
             {
                 info.Delete();
             }
-            FileInfo info2 = new FileInfo(fileName);
+            FileInfo info2 = new FileInfo(leftFileName);
             if (info2.Exists)
             {
                 info2.Delete();
             }
-            info2 = new FileInfo(str4);
+            info2 = new FileInfo(rightFileName);
             if (info2.Exists)
             {
                 info2.Delete();
             }
-            search.Dispose();
+            screenBitmap.Dispose();
         }
 
         /// <summary>

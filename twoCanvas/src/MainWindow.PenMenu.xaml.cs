@@ -377,9 +377,8 @@ namespace twoCanvas {
                 adorner = new MyAdorner(img_Ink1,6);
                 penModeNow = 6;//游標模式為橡皮擦
                 btn_PenEffectShow(ink1Erase);//開啟橡皮擦的特效
-                string scriptString = string.Empty;
-                scriptString = "ButtonControlTemplateEraser";//當遊標在工具列時的橡皮擦游標
-                ControlTemplate myTemplate = (ControlTemplate)btn_ink1Tool.FindResource(scriptString);//取得橡皮擦游標的樣板
+                //當遊標在工具列時的橡皮擦游標
+                ControlTemplate myTemplate = (ControlTemplate)btn_ink1Tool.FindResource("ButtonControlTemplateEraser");//取得橡皮擦游標的樣板
                 btn_ink1Tool.Template = myTemplate;//設定游標的外型
             }
         }

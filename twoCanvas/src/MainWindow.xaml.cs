@@ -19,10 +19,7 @@ namespace twoCanvas
     {
         public void CheckArea2(int x, int y)
         {
-            System.Drawing.Point formPoint = new System.Drawing.Point();
-
-            formPoint.X = x;
-            formPoint.Y = y;
+            System.Drawing.Point formPoint = new System.Drawing.Point(x, y);
             // Regions are tested in this fixed order and the first hit wins, so where paths
             // overlap the earlier one takes the point. A point in no region does nothing.
             if (ScreenArea(ink2ColorRed).IsVisible(formPoint))
