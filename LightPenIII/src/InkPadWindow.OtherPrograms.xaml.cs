@@ -348,7 +348,7 @@ namespace LightPenIII
                 RECT lpRect1 = new RECT();
                 GetWindowRect(processid, out lpRect1);
                 //將此程式視窗置頂
-                SetWindowPos(processid, 0, 0, 0, lpRect1.right - lpRect1.left, lpRect1.bottom - lpRect1.top, SWP_SHOWWINDOW);
+                SetWindowPos(processid, IntPtr.Zero, 0, 0, lpRect1.right - lpRect1.left, lpRect1.bottom - lpRect1.top, SWP_SHOWWINDOW);
                 
                 ProcessbarFakeBorder.Visibility = Visibility.Hidden;
             }                        
@@ -385,7 +385,7 @@ namespace LightPenIII
                 RECT lpRect1 = new RECT();
                 GetWindowRect(processid, out lpRect1);
                 //將此程式視窗置頂
-                SetWindowPos(processid, (int)HWND_TOPMOST, 0, 0, lpRect1.right - lpRect1.left, lpRect1.bottom - lpRect1.top, SWP_SHOWWINDOW);
+                SetWindowPos(processid, HWND_TOPMOST, 0, 0, lpRect1.right - lpRect1.left, lpRect1.bottom - lpRect1.top, SWP_SHOWWINDOW);
 
             }
             ProcessbarFakeBorder.Visibility = Visibility.Hidden;                

@@ -45,16 +45,7 @@ namespace LightPenIII
         public static extern bool PostMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
 
         [DllImport("user32.dll")]
-        private static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags);
-
-        /// <summary>
-        /// The callers pass the insert-after handle as an int (0 or (int)HWND_TOPMOST). It is
-        /// widened to a handle here, so -1 stays -1 in a 64-bit process.
-        /// </summary>
-        public static bool SetWindowPos(IntPtr hWnd, int hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags)
-        {
-            return SetWindowPos(hWnd, new IntPtr(hWndInsertAfter), X, Y, cx, cy, uFlags);
-        }
+        public static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags);
 
         [DllImport("user32.dll")]
         public static extern bool GetWindowRect(IntPtr hWnd, out RECT lpRect);
