@@ -17,7 +17,7 @@ namespace LightPenIII
     using Stroke = System.Windows.Ink.Stroke;
 
     /// <summary>
-    /// Interaction logic for InkPad.xaml
+    /// Interaction logic for InkPadWindow.xaml
     /// </summary>
     public partial class InkPadWindow : Window
     {
