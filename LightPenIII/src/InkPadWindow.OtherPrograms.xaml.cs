@@ -197,7 +197,7 @@ namespace LightPenIII
                 }              
                 // This message is sent only after the buffer file exists. SendMessage blocks until
                 // the companion window has handled it.
-                SendMessage(hControl, 0x8004, IntPtr.Zero, IntPtr.Zero);
+                SendMessage(hControl, (int)SideMessages.WM_TRANSFER, IntPtr.Zero, IntPtr.Zero);
             }
             else
             {
@@ -216,7 +216,7 @@ namespace LightPenIII
 
             if (hControl != IntPtr.Zero)
             {
-                SendMessage(hControl, 0x8005, IntPtr.Zero, IntPtr.Zero);
+                SendMessage(hControl, (int)SideMessages.WM_CLEAR, IntPtr.Zero, IntPtr.Zero);
             }
             else
             {
@@ -233,7 +233,7 @@ namespace LightPenIII
 
             if (hControl != IntPtr.Zero)
             {
-                SendMessage(hControl, 0x8005, IntPtr.Zero, IntPtr.Zero);
+                SendMessage(hControl, (int)SideMessages.WM_CLEAR, IntPtr.Zero, IntPtr.Zero);
             }
             else
             {
@@ -257,7 +257,7 @@ namespace LightPenIII
                 }
                 //將目前所有筆劃存檔，並開始送訊點  
 
-                SendMessage(hControl, 0x8004, IntPtr.Zero, IntPtr.Zero);
+                SendMessage(hControl, (int)SideMessages.WM_TRANSFER, IntPtr.Zero, IntPtr.Zero);
             }
             else
             {
@@ -278,7 +278,7 @@ namespace LightPenIII
             // first.
             IntPtr hControl = FindWindow(null, "LightPenIII EXT");
 
-            SendMessage(hControl, 0x8014, IntPtr.Zero, IntPtr.Zero);
+            SendMessage(hControl, (int)SideMessages.WM_SendRedo, IntPtr.Zero, IntPtr.Zero);
      
         }
 
@@ -286,7 +286,7 @@ namespace LightPenIII
         {
             IntPtr hControl = FindWindow(null, "LightPenIII EXT");
             
-            SendMessage(hControl, 0x8013, IntPtr.Zero, IntPtr.Zero);
+            SendMessage(hControl, (int)SideMessages.WM_SendUndo, IntPtr.Zero, IntPtr.Zero);
             
         }
 

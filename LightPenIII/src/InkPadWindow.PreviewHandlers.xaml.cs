@@ -28,7 +28,7 @@ namespace LightPenIII
             {
                 // SendMessage blocks until the extension window has handled the message. This
                 // handler therefore waits on that other process.
-                SendMessage(writeAnyWhere, 0x8007, IntPtr.Zero, IntPtr.Zero);
+                SendMessage(writeAnyWhere, (int)SideMessages.WM_ReDraw, IntPtr.Zero, IntPtr.Zero);
             }
             else
             {
@@ -45,7 +45,7 @@ namespace LightPenIII
             IntPtr writeAnyWhere = FindWindow(null, "LightPenIII EXT");
             if (writeAnyWhere != IntPtr.Zero)
             {
-                SendMessage(writeAnyWhere, 0x8007, IntPtr.Zero, IntPtr.Zero);
+                SendMessage(writeAnyWhere, (int)SideMessages.WM_ReDraw, IntPtr.Zero, IntPtr.Zero);
             }
             else
             {
